@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Threading;
 using XNetClient;
 using Modbus;
-using MacBox;
 
 namespace _4GBox
 {
