@@ -505,6 +505,7 @@ namespace PLC
 			// 
 			this.tabControlLink.Controls.Add(this.tabPageFindDev);
 			this.tabControlLink.Controls.Add(this.tabPageSetIp);
+			this.tabControlLink.Controls.Add(this.tabPageEthScan);
 			resources.ApplyResources(this.tabControlLink, "tabControlLink");
 			this.tabControlLink.Name = "tabControlLink";
 			this.tabControlLink.SelectedIndex = 0;
