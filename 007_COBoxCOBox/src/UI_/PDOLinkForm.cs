@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using COBox.COBox配置程序.数据层;
-using COBox.COBox配置程序.逻辑层;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace COBox.COBox配置程序.UI层
