@@ -18,6 +18,9 @@ namespace Tests.Common
         static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         static readonly List<string> shown = new List<string>();
 
+        /// <summary>The button a message box is answered with; None closes it (Cancel, or OK where it is the only one).</summary>
+        public static DialogResult Answer = DialogResult.None;
+
         static Ui()
         {
             Thread thread = new Thread(Loop);
@@ -47,7 +50,14 @@ namespace Tests.Common
                 if (text != null && form.Visible)
                 {
                     shown.Add((string)text.GetValue(form));
-                    form.Close();
+                    if (Answer == DialogResult.None)
+                    {
+                        form.Close();
+                    }
+                    else
+                    {
+                        form.DialogResult = Answer;
+                    }
                 }
             }
         }

@@ -218,14 +218,21 @@ namespace PLC.Tests
             foreach (string args in new[] { "link add plcnoip0 type veth peer name plcnoip1", "link set plcnoip0 addrgenmode none",
                 "link set plcnoip1 addrgenmode none", "link set plcnoip0 up", "link set plcnoip1 up" })
                 Process.Start("ip", args).WaitForExit();
-            PLCLinkForm form = Ui.Run(delegate
+            try
             {
-                PLCLinkForm f = Open("tabPageEthScan");
-                Find(f, "comboBoxAdapters").Text = "plcnoip0";
-                return f;
-            });
-            Assert.Equal(new[] { "This adapter don't have ip" }, Ui.Run(() => Click(form, "buttonScan")));
-            Ui.Run(() => Assert.True(form.Visible));
+                PLCLinkForm form = Ui.Run(delegate
+                {
+                    PLCLinkForm f = Open("tabPageEthScan");
+                    Find(f, "comboBoxAdapters").Text = "plcnoip0";
+                    return f;
+                });
+                Assert.Equal(new[] { "This adapter don't have ip" }, Ui.Run(() => Click(form, "buttonScan")));
+                Ui.Run(() => Assert.True(form.Visible));
+            }
+            finally
+            {
+                Process.Start("ip", "link del plcnoip0").WaitForExit();
+            }
         }
     }
 }
