@@ -1,8 +1,9 @@
 #!/usr/bin/env bash
-# Starts the program (build it first): the X-Net server stand-in with its sample device table on
-# the devices' side of a namespace pair, the launcher on the program's side (scripts/netns.sh).
+# Builds and starts the program: the X-Net server stand-in with its sample device table on the
+# devices' side of a namespace pair, the launcher on the program's side (scripts/netns.sh).
 set -euo pipefail
 cd "$(dirname "$0")/.."
+dotnet build XCfg.sln -nologo -v q
 # Not beside a test run: the stand-in lists its serial ports in the machine's Mono registry.
 exec 9>/tmp/xcfg-test.lock
 flock 9
