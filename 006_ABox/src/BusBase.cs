@@ -144,7 +144,7 @@ namespace ABox
 
         /// <summary>
         /// Silently accepts the command when the object has no Map node; otherwise the range offset
-        /// to offset+num must fall inside one mapped range or it throws.
+        /// to offset+num-1 must fall inside one mapped range or it throws.
         /// </summary>
         public virtual void CheckViewCmd(string _obj, string _offset, string _num)
         {
@@ -152,9 +152,9 @@ namespace ABox
             string[] sMaps;
             try
             {
-                // This path uses the shown name and the singular type, so the lookup depends on
-                // the document using those node names.
-                sMaps = xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "/" + _obj + "/Map").InnerText.Split(',');
+                // The group node is the plural type, and the element has the real name stored in
+                // the document, as in IfReadOnly.
+                sMaps = xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal + "/Map").InnerText.Split(',');
             }
             catch
             {
@@ -162,12 +162,12 @@ namespace ABox
             }
             int iMaxAddr, iMinShowPower;
             int iNum = int.Parse(_offset);
-            // Here the end is offset+num with no minus one, so offset 0 and num 10 need a range
-            // reaching 10, one more than the last address used.
-            int iNum2 = int.Parse(_offset) + int.Parse(_num);
+            // The last address used is offset+num-1, so offset 0 and num 10 must fit a range
+            // covering 0 to 9.
+            int iNum2 = int.Parse(_offset) + int.Parse(_num) - 1;
             try
             {
-                iMaxAddr = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "/" + _obj).Attributes["ViewPower"].Value);
+                iMaxAddr = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal).Attributes["ViewPower"].Value);
             }
             catch
             {
@@ -176,7 +176,7 @@ namespace ABox
             }
             try
             {
-                iMinShowPower = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "/"+_obj).Attributes["HardPower"].Value);
+                iMinShowPower = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal).Attributes["HardPower"].Value);
             }
             catch
             {

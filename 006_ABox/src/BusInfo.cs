@@ -88,8 +88,8 @@ namespace ABox
                 XmlElement xnInterface = (XmlElement)xmlBus.SelectSingleNode("Info/Interface");
                 if (xnInterface.InnerText == _interface)
                 {
-                    // Only the text before the first dot is kept, so "a.b.xml" is listed as "a".
-                    lProtocol.Add(f.Name.Split('.')[0]);
+                    // Only the extension is dropped, so "a.b.xml" is listed as "a.b".
+                    lProtocol.Add(Path.GetFileNameWithoutExtension(f.Name));
 
                 }
 
@@ -166,7 +166,7 @@ namespace ABox
                 XmlElement xnInterface = (XmlElement)xmlBus.SelectSingleNode("Info/Interface");
                 if (xnInterface.InnerText == _interface)
                 {
-                    lProtocol.Add(f.Name.Split('.')[0]);
+                    lProtocol.Add(Path.GetFileNameWithoutExtension(f.Name));
 
                 }
 
@@ -741,24 +741,23 @@ namespace ABox
             return _showStr;
         }
         /// <summary>
-        /// The pattern is anchored only at the end, so any string ending in a matching run passes,
-        /// for example "zz1F".
+        /// The pattern is anchored at both ends, so "zz1F" does not pass.
         /// </summary>
         public static bool IsHexadecimal(string str)
         {
-            return Regex.IsMatch(str, @"[0-9A-Fa-f]+$");
+            return Regex.IsMatch(str, @"^[0-9A-Fa-f]+$");
         }
         public static bool IsOctal(string str)
         {
-            return Regex.IsMatch(str, @"[0-7]+$");
+            return Regex.IsMatch(str, @"^[0-7]+$");
         }
         public static bool IsBinary(string str)
         {
-            return Regex.IsMatch(str, @"[0-1]+$");
+            return Regex.IsMatch(str, @"^[0-1]+$");
         }
         public static bool IsDecimal(string str)
         {
-            return Regex.IsMatch(str, @"[0-9]+$");
+            return Regex.IsMatch(str, @"^[0-9]+$");
         }
     }
 

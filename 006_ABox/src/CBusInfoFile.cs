@@ -100,9 +100,9 @@ namespace ABox
                 if (_ele.InnerText == _interface)
                 {
 
-                    // The name is the text before the first dot, so "Modbus.v2.xml" is listed as
-                    // "Modbus".
-                    _busNames.Add(file.Name.Split('.')[0]);
+                    // The name is the file name without its extension, so "Modbus.v2.xml" is
+                    // listed as "Modbus.v2".
+                    _busNames.Add(Path.GetFileNameWithoutExtension(file.Name));
                 }
             }
             return _busNames;
@@ -767,7 +767,7 @@ namespace ABox
         public static bool IsHexadecimal(string str)
         {
             //十六进制数
-            return System.Text.RegularExpressions.Regex.IsMatch(str, @"[A-Fa-f0-9]+$");
+            return System.Text.RegularExpressions.Regex.IsMatch(str, @"^[A-Fa-f0-9]+$");
         }
 
         /// <summary>
@@ -778,7 +778,7 @@ namespace ABox
         public static bool IsOctal(string str)
         {
             //八进制数
-            return System.Text.RegularExpressions.Regex.IsMatch(str, @"[0-7]+$");
+            return System.Text.RegularExpressions.Regex.IsMatch(str, @"^[0-7]+$");
         }
 
         /// <summary>
@@ -789,7 +789,7 @@ namespace ABox
         public static bool IsBinary(string str)
         {
             //二进制
-            return System.Text.RegularExpressions.Regex.IsMatch(str, @"[0-1]+$");
+            return System.Text.RegularExpressions.Regex.IsMatch(str, @"^[0-1]+$");
         }
         /// <summary>
         /// 判断是否为10进制
@@ -798,7 +798,7 @@ namespace ABox
         /// <returns></returns>
         public static bool IsDecimal(string str)
         {
-            return System.Text.RegularExpressions.Regex.IsMatch(str, @"[0-9]+$");
+            return System.Text.RegularExpressions.Regex.IsMatch(str, @"^[0-9]+$");
         }
 
     }

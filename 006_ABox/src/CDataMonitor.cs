@@ -138,12 +138,13 @@ namespace ABox
                 showDgv_Device.Rows[row].Cells[0].Value = nCP.CmdName;
                 showDgv_Device.Rows[row].Cells[1].Value = nCP.ShowProtocol;
                 float startoffset, endoffset;
-                // A start offset or count that is not numeric throws here, after the pair has been
-                // stored.
-                startoffset = (float.Parse(nCP.StartOffset));
-                endoffset = float.Parse(nCP.StartOffset) + float.Parse(nCP.ObjNum) *
+                // The shown offset is in the object's base and is read back to decimal. An offset
+                // not valid in that base, or a count that is not numeric, throws here, after the
+                // pair has been stored.
+                startoffset = float.Parse(ShowOffsetToDataOffset(nCP.StartOffset, nCP, bf));
+                endoffset = startoffset + float.Parse(nCP.ObjNum) *
                     bf.GetObjectNumScale(nCP.DataObj, nCP.DataFormat)- 1;
-                showDgv_Device.Rows[row].Cells[2].Value = nCP.DataObj + startoffset.ToString();
+                showDgv_Device.Rows[row].Cells[2].Value = nCP.DataObj + nCP.StartOffset;
                 showDgv_Device.Rows[row].Cells[3].Value = nCP.ObjNum;
                 // A DWord takes two ABox cells per object. With start 10 and count 3 the range
                 // shown is 10-15; other formats would show 10-12.
@@ -193,10 +194,10 @@ namespace ABox
                 showDgv_All.Rows[row].Cells[1].Value = nCP.LinkFlag;
                 showDgv_All.Rows[row].Cells[2].Value = nCP.CmdName;
                 float startoffset, endoffset;
-                startoffset = (float.Parse(nCP.StartOffset));
-                endoffset = float.Parse(nCP.StartOffset) + float.Parse(nCP.ObjNum) *
+                startoffset = float.Parse(ShowOffsetToDataOffset(nCP.StartOffset, nCP, bf));
+                endoffset = startoffset + float.Parse(nCP.ObjNum) *
                     bf.GetObjectNumScale(nCP.DataObj, nCP.DataFormat) - 1;
-                showDgv_All.Rows[row].Cells[3].Value = (nCP.DataObj + startoffset.ToString()+"(" +nCP.ObjNum +")");
+                showDgv_All.Rows[row].Cells[3].Value = (nCP.DataObj + nCP.StartOffset+"(" +nCP.ObjNum +")");
                 if (nCP.DataFormat == "DWord")
                 {
                     showDgv_All.Rows[row].Cells[4].Value = nCP.ABoxObj +
@@ -240,7 +241,9 @@ namespace ABox
                 CBusInfoFile bf;
                 string[] strDataRealA;
                 //-数据映射
-                strNameA = xeCn["CmdName"].InnerText.Split('_');
+                // Only the first underscore separates the two names, so a command name may hold
+                // underscores of its own.
+                strNameA = xeCn["CmdName"].InnerText.Split(new char[] { '_' }, 2);
                 nCP.DeviceName = strNameA[0];
                 nCP.CmdName = strNameA[1];
                 nCP.CmdPowers.Add(xeCn["CmdType"].InnerText); 
@@ -570,6 +573,9 @@ namespace ABox
                             "ABox对象：" + IdCmdPairMap[IdKeyList[i]].ABoxObj + IdCmdPairMap[IdKeyList[i]].ABoxStartOffset + "\n";
                 }
             }
+            // The device grid follows the renamed device.
+            if (ShowingDeviceName == _oldDeviceName)
+                ShowingDeviceName = _deviceInfo.deviceName;
             RefreshDgvShow();
         }
         #endregion
@@ -622,10 +628,10 @@ namespace ABox
                     showDgv_Device.Rows[row].Cells[0].Value = cpTmp.CmdName;
                     showDgv_Device.Rows[row].Cells[1].Value = cpTmp.ShowProtocol;
                     float startoffset, endoffset;
-                    startoffset = (float.Parse(cpTmp.StartOffset));
-                    endoffset = float.Parse(cpTmp.StartOffset) + float.Parse(cpTmp.ObjNum) *
+                    startoffset = float.Parse(ShowOffsetToDataOffset(cpTmp.StartOffset, cpTmp, bf));
+                    endoffset = startoffset + float.Parse(cpTmp.ObjNum) *
                         bf.GetObjectNumScale(cpTmp.DataObj, cpTmp.DataFormat) - 1;
-                    showDgv_Device.Rows[row].Cells[2].Value = cpTmp.DataObj + startoffset.ToString();
+                    showDgv_Device.Rows[row].Cells[2].Value = cpTmp.DataObj + cpTmp.StartOffset;
                     showDgv_Device.Rows[row].Cells[3].Value = cpTmp.ObjNum;
 
                     if (cpTmp.DataFormat == "DWord")
@@ -666,10 +672,10 @@ namespace ABox
                     showDgv_All.Rows[row].Cells[1].Value = cpTmp.LinkFlag;
                     showDgv_All.Rows[row].Cells[2].Value = cpTmp.CmdName;
                     float startoffset, endoffset;
-                    startoffset = (float.Parse(cpTmp.StartOffset));
-                    endoffset = float.Parse(cpTmp.StartOffset) + float.Parse(cpTmp.ObjNum) *
+                    startoffset = float.Parse(ShowOffsetToDataOffset(cpTmp.StartOffset, cpTmp, bf));
+                    endoffset = startoffset + float.Parse(cpTmp.ObjNum) *
                         bf.GetObjectNumScale(cpTmp.DataObj, cpTmp.DataFormat) - 1;
-                    showDgv_All.Rows[row].Cells[3].Value = (cpTmp.DataObj + startoffset.ToString() +"(" +cpTmp.ObjNum + ")");
+                    showDgv_All.Rows[row].Cells[3].Value = (cpTmp.DataObj + cpTmp.StartOffset +"(" +cpTmp.ObjNum + ")");
                    
                     if (cpTmp.DataFormat == "DWord")
                     {

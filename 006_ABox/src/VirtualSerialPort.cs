@@ -339,7 +339,7 @@ namespace ABox
             {
                 // Each value under SerialComm holds the name of a port that is currently present.
                 // The value names themselves are device-specific and are not used.
-                RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"Hardware\DeviceMap\SerialComm");
+                using (RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"Hardware\DeviceMap\SerialComm"))
                 if (myKey != null)
                 {
                     string[] valueNames = myKey.GetValueNames();
@@ -399,6 +399,7 @@ namespace ABox
                         }
 
                     }
+                    myKey.Close();
                 }
                 if (xnet0Found && idle0Found && xnet1Found && idle1Found)
                 {
@@ -464,6 +465,7 @@ namespace ABox
                         if (value == _value1) found1 = true;
                         if (value == _value2) found2 = true;
                     }
+                    myKey.Close();
                 }
                 if (found1 && found2)
                 {
@@ -522,8 +524,8 @@ namespace ABox
             ConnectionOptions mConnOption = new ConnectionOptions();
             ManagementScope mMs = new ManagementScope("\\\\localhost", mConnOption);
             ObjectQuery mQuery = new ObjectQuery("select AddressWidth from Win32_Processor");
-            ManagementObjectSearcher mSearcher = new ManagementObjectSearcher(mMs, mQuery);
-            ManagementObjectCollection mObjectCollection = mSearcher.Get();
+            using (ManagementObjectSearcher mSearcher = new ManagementObjectSearcher(mMs, mQuery))
+            using (ManagementObjectCollection mObjectCollection = mSearcher.Get())
             foreach (ManagementObject mObject in mObjectCollection)
             {
                 addressWidth = mObject["AddressWidth"].ToString();

@@ -99,6 +99,15 @@ namespace ABox.Tests
         }
 
         [Fact]
+        public void Number_checks_take_only_strings_made_wholly_of_their_digits()
+        {
+            Assert.Equal(new[] { true, false }, new[] { CBusInfoFile.IsHexadecimal("1aF0"), CBusInfoFile.IsHexadecimal("zz1F") });
+            Assert.Equal(new[] { true, false }, new[] { CBusInfoFile.IsOctal("17"), CBusInfoFile.IsOctal("87") });
+            Assert.Equal(new[] { true, false }, new[] { CBusInfoFile.IsBinary("101"), CBusInfoFile.IsBinary("21") });
+            Assert.Equal(new[] { true, false }, new[] { CBusInfoFile.IsDecimal("90"), CBusInfoFile.IsDecimal("a9") });
+        }
+
+        [Fact]
         public void Attributes_fall_back_from_the_object_to_its_group_to_the_defaults()
         {
             CBusInfoFile bus = new CBusInfoFile("ModbusEx");
