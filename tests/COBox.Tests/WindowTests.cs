@@ -161,6 +161,15 @@ namespace COBox.Tests
                 Pick(Link.dataGridViewTPDO_A, "1801");
                 Assert.Equal(new[] { "D304_DWord", null, null, null }, Column(Link.dataGridViewPDOObjs_A, 0));
                 Assert.Equal("4 Byte", Link.LabelSizeA.Text);
+
+                // A mapped object may have an index of 0x8000 and above.
+                EDS eds = Bus.Devices[1].Eds;
+                eds.SetKeyValue("[8000]", "ParameterName", "Tx_5_Word5");
+                eds.SetKeyValue("[8000]", "ObjectType", "0x7");
+                eds.SetKeyValue("[8000]", "DataType", "0x0006");
+                eds.SetKeyValue("[1A01sub1]", "DefaultValue", "0x80000010");
+                Pick(Link.dataGridViewTPDO_A, "1801");
+                Assert.Equal(new[] { "D305_Word5", null }, Column(Link.dataGridViewPDOObjs_A, 0));
             });
         }
 
@@ -228,7 +237,7 @@ namespace COBox.Tests
         [Fact]
         public void EditingACobIdChangesTheLinksAndClickingALinkSelectsBothPdos()
         {
-            WithCOBox(main =>
+            List<string> texts = WithCOBox(main =>
             {
                 Link.comboBoxDeviceList_B.Text = "Drive_3";
                 Edit(Link.dataGridViewTPDO_A, Row(Link.dataGridViewTPDO_A, "1801"), 2, "0x203");
@@ -237,7 +246,13 @@ namespace COBox.Tests
                 Assert.Equal(new[] { "1801" }, Selected(Link.dataGridViewTPDO_A));
                 Assert.Equal(new[] { "1400" }, Selected(Link.dataGridViewRPDO_B));
                 Assert.Equal("D304_DWord", Link.dataGridViewPDOObjs_A.Rows[0].Cells[0].Value);
+
+                Edit(Link.dataGridViewTPDO_A, Row(Link.dataGridViewTPDO_A, "1801"), 2, "0x2g3");
+                Edit(Link.dataGridViewRPDO_A, Row(Link.dataGridViewRPDO_A, "1402"), 2, "COB");
+                Assert.Equal(0x203u, CobId(1, "[1801]"));
+                Assert.Equal(0x301u, CobId(1, "[1402]"));
             });
+            Assert.Equal(new[] { "COB-ID format error.", "COB-ID format error." }, texts);
         }
 
         [Fact]

@@ -63,9 +63,9 @@ namespace COBox.COBox配置程序.UI层
                 {
                     foreach (DataGridViewColumn col in ((DataGridView)ctl).Columns)
                     {
-                        // The scale factor is cast to int before multiplying, so a factor of 1.5
-                        // leaves the widths as they are.
-                        col.Width *= (int)COBox.Instance.ScalingInX;
+                        // The width is scaled first and then cut to int, so a factor of 1.5 makes
+                        // 100 into 150.
+                        col.Width = (int)(col.Width * COBox.Instance.ScalingInX);
                     }
                 }
             }
@@ -202,6 +202,7 @@ namespace COBox.COBox配置程序.UI层
                 {
                     ConfigDevice.UpdateRegRanges(); // ***************  相当重要的EDS在收工之前必须更新游标，否则配置下去之后，dcf文件应用的就是之前老的游标了，半个月的起因啊
                     this.Close();
+                    return;
                 }
                 else
                 {

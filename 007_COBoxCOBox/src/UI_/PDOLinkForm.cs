@@ -228,10 +228,18 @@ namespace COBox.COBox配置程序.UI层
         private void dataGridViewTPDO_A_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             string sectionName = "[" + (string)dataGridViewTPDO_A.Rows[e.RowIndex].Cells[0].Value + "]";
-            // The edited text goes through EDS.AnyToDecimal and then Convert.ToUInt32. Nothing
-            // here catches a conversion failure, so input that cannot be converted throws out of
-            // the edit event.
-            UInt32 value = Convert.ToUInt32(EDS.AnyToDecimal((string)dataGridViewTPDO_A.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+            // The edited text goes through EDS.AnyToDecimal and then Convert.ToUInt32. Input that
+            // cannot be converted is refused with a message, and the COB-ID stays as it was.
+            UInt32 value;
+            try
+            {
+                value = Convert.ToUInt32(EDS.AnyToDecimal((string)dataGridViewTPDO_A.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+            }
+            catch
+            {
+                MessageBox.Show(MultiLanguage.Language.GetString("COB-ID格式错误。", "COB-ID format error."));
+                return;
+            }
             COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.SetDeviceCobId(DeviceA.NodeID, DeviceA.Eds.GetSection(sectionName), value);
             // Refreshes the link list, because a changed COB-ID can create or break a match with
             // the other device.
@@ -246,7 +254,16 @@ namespace COBox.COBox配置程序.UI层
         private void dataGridViewRPDO_A_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             string sectionName = "[" + (string)dataGridViewRPDO_A.Rows[e.RowIndex].Cells[0].Value + "]";
-            UInt32 value = Convert.ToUInt32(EDS.AnyToDecimal((string)dataGridViewRPDO_A.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+            UInt32 value;
+            try
+            {
+                value = Convert.ToUInt32(EDS.AnyToDecimal((string)dataGridViewRPDO_A.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+            }
+            catch
+            {
+                MessageBox.Show(MultiLanguage.Language.GetString("COB-ID格式错误。", "COB-ID format error."));
+                return;
+            }
             // The device is taken from the grid's Tag, not from DeviceA, so the write goes to the
             // device whose PDOs were loaded into this grid.
             COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.SetDeviceCobId(((Device)dataGridViewRPDO_A.Tag).NodeID, ((Device)dataGridViewRPDO_A.Tag).Eds.GetSection(sectionName), value);

@@ -1556,7 +1556,7 @@ namespace COBox.COBox配置程序.业务层
             foreach (Section objMap in objMaps)
             {
                 //[0x2005sub1] default_value =0x00010410
-                string defValueStr = "0x" + int.Parse(EDS.AnyToDecimal(dev.Eds.GetKeyValue(objMap.Name, "DefaultValue"))).ToString("x8");
+                string defValueStr = "0x" + uint.Parse(EDS.AnyToDecimal(dev.Eds.GetKeyValue(objMap.Name, "DefaultValue"))).ToString("x8");
                 // A zero map value is an unused map slot. It is skipped and adds no rows.
                 if (defValueStr == "0x00000000")
                 {
@@ -1637,7 +1637,7 @@ namespace COBox.COBox配置程序.业务层
             int objTotalSize = 0;
             foreach (Section objMap in objMaps)
             {
-                string defValueStr = "0x" + int.Parse(EDS.AnyToDecimal(dev.Eds.GetKeyValue(objMap.Name, "DefaultValue"))).ToString("x8");
+                string defValueStr = "0x" + uint.Parse(EDS.AnyToDecimal(dev.Eds.GetKeyValue(objMap.Name, "DefaultValue"))).ToString("x8");
                 if (defValueStr == "0x00000000")
                 {
                     continue;
