@@ -227,8 +227,7 @@ namespace PLC
 		{
 			comboBoxLinkMode.Items.Add("AutoTry");
 			bool setfirst = false;
-			RegistryKey key;
-			key = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm"))
 			if (key != null)
 			{
 				string[] sSubKeys = key.GetValueNames();

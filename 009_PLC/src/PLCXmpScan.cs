@@ -24,6 +24,19 @@ namespace PLC
         {
             CheckForIllegalCrossThreadCalls = false;
             XNetComm = _xnetComm;
+            // "AutoTry" scans every adapter. A named adapter gives its MAC and its last IPv4
+            // address, as the link window takes them.
+            if (_adapterId == "AutoTry")
+                AdapterIp = _adapterId;
+            else
+            {
+                System.Array.Copy(NetAdapterMap[_adapterId].GetPhysicalAddress().GetAddressBytes(), 0, AdapterMac, 0, 6);
+                foreach (UnicastIPAddressInformation uni in NetAdapterMap[_adapterId].GetIPProperties().UnicastAddresses)
+                {
+                    if (uni.Address.AddressFamily == AddressFamily.InterNetwork)
+                        AdapterIp = uni.Address.ToString();
+                }
+            }
 
             InitializeComponent();
         }

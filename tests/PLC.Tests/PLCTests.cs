@@ -86,6 +86,13 @@ namespace PLC.Tests
             timer.Start();
         }
 
+        /// <summary>The name of the adapter on the program's side of this run's veth pair.</summary>
+        static string AppAdapter()
+        {
+            return NetworkInterface.GetAllNetworkInterfaces().Single(a => a.GetIPProperties().UnicastAddresses
+                .Any(u => u.Address.ToString() == Environment.GetEnvironmentVariable("APP_ADDR"))).Name;
+        }
+
         /// <summary>The rows of a scan window's grid, cells joined by "|".</summary>
         static string[] Rows(Form form)
         {
@@ -198,8 +205,7 @@ namespace PLC.Tests
                     adapters.Items.Cast<string>().Take(up.Length).OrderBy(n => n).Concat(adapters.Items.Cast<string>().Skip(up.Length)));
                 Assert.Equal("AutoTry", adapters.Text);
                 if (!autoTry)
-                    adapters.Text = NetworkInterface.GetAllNetworkInterfaces().Single(a => a.GetIPProperties().UnicastAddresses
-                        .Any(u => u.Address.ToString() == Environment.GetEnvironmentVariable("APP_ADDR"))).Name;
+                    adapters.Text = AppAdapter();
                 string[] rows = null;
                 string state = null;
                 WhenShown<PLCXmpScan>(f => (state = ((StatusStrip)Find(f, "statusStrip1")).Items[0].Text) == "Scan Finished.  100%",
@@ -208,6 +214,19 @@ namespace PLC.Tests
                 Assert.Contains("PLC-Eth|003-000-000-0a0b-0031|3-0-0|10.213.0.31|0|0", rows);
                 AssertLinked(form, E_ProtocolType.XNet);
                 Assert.Equal(EthConfig, LinkedConfig());
+            });
+        }
+
+        [Fact]
+        public void EthernetScanWindowOpenedWithAnAdapterNameScansThatAdapter()
+        {
+            Ui.Run(delegate
+            {
+                string[] rows = null;
+                WhenShown<PLCXmpScan>(f => ((StatusStrip)Find(f, "statusStrip1")).Items[0].Text == "Scan Finished.  100%",
+                    f => { rows = Rows(f); f.Close(); });
+                new PLCXmpScan(PLC.Instance.XNet_Comm, AppAdapter()).ShowDialog();
+                Assert.Contains("PLC-Eth|003-000-000-0a0b-0031|3-0-0|10.213.0.31|0|0", rows);
             });
         }
 
