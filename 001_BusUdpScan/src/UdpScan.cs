@@ -20,8 +20,18 @@ namespace Bus_UdpScan
                 UdpClient _udpC_Send = new UdpClient(new IPEndPoint(IPAddress.Parse(_ip), 0));
                 IPEndPoint _ipepToSend = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 541);
                 // Replies arrive on port 541 on any local address; this bind fails if another
-                // socket already holds the port, and the outer catch then returns an empty result.
-                UdpClient _udpC_Recei = new UdpClient(new IPEndPoint(IPAddress.Any, 541));
+                // socket already holds the port, and then the send socket is closed and the outer
+                // catch returns an empty result.
+                UdpClient _udpC_Recei;
+                try
+                {
+                    _udpC_Recei = new UdpClient(new IPEndPoint(IPAddress.Any, 541));
+                }
+                catch
+                {
+                    _udpC_Send.Close();
+                    throw;
+                }
                 IPEndPoint _ipepToRecv = new IPEndPoint(IPAddress.Any, 0);
                 // 10 ms receive timeout: a round ends as soon as the replies stop arriving, so one
                 // scan costs roughly ten short waits once no new devices answer.
