@@ -182,7 +182,7 @@ namespace _4GBox
             // GetComList only appends, so callers clear the list first.
             comboBoxLinkMode.Items.Add("AutoTry");
             bool Usbmode = false;
-            RegistryKey keyCOM1 = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
+            using (RegistryKey keyCOM1 = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm"))
             if (keyCOM1 != null)
             {
                 string[] sNames = keyCOM1.GetValueNames();
