@@ -185,7 +185,7 @@ namespace WBox
             // Entries are appended without clearing the list, so callers clear Items first.
             comboBoxLinkMode.Items.Add("AutoTry");
             bool hasX_NetUsbport = false;
-            RegistryKey re = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
+            using (RegistryKey re = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm"))
             if (re != null)
             {
                 String[] sSubKeys = re.GetValueNames();
