@@ -20,13 +20,19 @@ namespace XNetClient
             if ( !LogEnable ) return;
 
             System.Net.Sockets.UdpClient client = new System.Net.Sockets.UdpClient();
-            // Only a literal IP address is accepted; a host name throws FormatException.
-            System.Net.IPEndPoint sendTo = new System.Net.IPEndPoint( System.Net.IPAddress.Parse( _ip ), _port );
-            // Encoding.Default uses this machine's code page, so the receiver must decode with the
-            // same one.
-            byte[] Buffer = System.Text.Encoding.Default.GetBytes( _message );
-            client.Send( Buffer, Buffer.Length, sendTo );
-            client.Close();
+            try
+            {
+                // Only a literal IP address is accepted; a host name throws FormatException.
+                System.Net.IPEndPoint sendTo = new System.Net.IPEndPoint( System.Net.IPAddress.Parse( _ip ), _port );
+                // Encoding.Default uses this machine's code page, so the receiver must decode with
+                // the same one.
+                byte[] Buffer = System.Text.Encoding.Default.GetBytes( _message );
+                client.Send( Buffer, Buffer.Length, sendTo );
+            }
+            finally
+            {
+                client.Close();
+            }
         }
     }
 
