@@ -150,7 +150,10 @@ namespace CustomListBox
 
                     //当有小图标时，重新定义绘制文本的矩形，否则字符会画到小图标上面
                     RectangleF rectText = new RectangleF(e.Bounds.Left, e.Bounds.Top + (this.ItemHeight - sitem.Height) / 2, e.Bounds.Width - IconWidth, sitem.Height);
-                    g.DrawString(item.Text, e.Font, new SolidBrush(e.ForeColor), rectText, sf);//写文本到指定的矩形
+                    using (SolidBrush textBrush = new SolidBrush(e.ForeColor))
+                    {
+                        g.DrawString(item.Text, e.Font, textBrush, rectText, sf);//写文本到指定的矩形
+                    }
 
                     if (item.ItemImage != null)//小图标要画在正方形的区域上，否则会有变形现象
                     {
@@ -170,8 +173,12 @@ namespace CustomListBox
                     // The top offset centres the measured text in the row: ItemHeight 24 and text
                     // height 15 move it 4.5 pixels down.
                     RectangleF rectText = new RectangleF(e.Bounds.Left, e.Bounds.Top + (this.ItemHeight - sitem.Height) / 2, e.Bounds.Width, sitem.Height);
-                    g.DrawString(item.Text, e.Font, new SolidBrush(e.ForeColor), rectText, sf);
+                    using (SolidBrush textBrush = new SolidBrush(e.ForeColor))
+                    {
+                        g.DrawString(item.Text, e.Font, textBrush, rectText, sf);
+                    }
                 }
+                sf.Dispose();
             }
 
             base.OnDrawItem(e);
