@@ -15,11 +15,11 @@ namespace COBox.Tests
         static string DevicesDir()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "007_COBoxCOBox", "devices")))
+            while (!Directory.Exists(Path.Combine(dir.FullName, "COBox", "devices")))
             {
                 dir = dir.Parent;
             }
-            return Path.Combine(dir.FullName, "007_COBoxCOBox", "devices");
+            return Path.Combine(dir.FullName, "COBox", "devices");
         }
 
         static Device Load(string file)
