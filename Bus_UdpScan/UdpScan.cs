@@ -22,10 +22,10 @@ namespace Bus_UdpScan
                 // Replies arrive on port 541 on any local address; this bind fails if another
                 // socket already holds the port, and then the send socket is closed and the outer
                 // catch returns an empty result.
-                UdpClient _udpC_Recei;
+                UdpClient _udpC_Receive;
                 try
                 {
-                    _udpC_Recei = new UdpClient(new IPEndPoint(IPAddress.Any, 541));
+                    _udpC_Receive = new UdpClient(new IPEndPoint(IPAddress.Any, 541));
                 }
                 catch
                 {
@@ -35,7 +35,7 @@ namespace Bus_UdpScan
                 IPEndPoint _ipepToRecv = new IPEndPoint(IPAddress.Any, 0);
                 // 10 ms receive timeout: a round ends as soon as the replies stop arriving, so one
                 // scan costs roughly ten short waits once no new devices answer.
-                _udpC_Recei.Client.ReceiveTimeout = 10;
+                _udpC_Receive.Client.ReceiveTimeout = 10;
                 // Six-byte hex string used to recognise our own broadcast when it is received
                 // back; _mac must hold at least 6 bytes.
                 string _local_mac = _mac[0].ToString("x2") + _mac[1].ToString("x2") + _mac[2].ToString("x2") + _mac[3].ToString("x2") + _mac[4].ToString("x2") + _mac[5].ToString("x2");
@@ -65,37 +65,37 @@ namespace Bus_UdpScan
                         _udpC_Send.Send(_Data, iPos, _ipepToSend);
                         while (true)
                         {
-                            byte[] BYTE_Revice = null;
+                            byte[] BYTE_Receive = null;
                             try
                             {
-                                BYTE_Revice = _udpC_Recei.Receive(ref _ipepToRecv);
-                                string _Revice_mac = BYTE_Revice[6].ToString("x2") + BYTE_Revice[7].ToString("x2") + BYTE_Revice[8].ToString("x2") + BYTE_Revice[9].ToString("x2") + BYTE_Revice[10].ToString("x2") + BYTE_Revice[11].ToString("x2");
+                                BYTE_Receive = _udpC_Receive.Receive(ref _ipepToRecv);
+                                string _Receive_mac = BYTE_Receive[6].ToString("x2") + BYTE_Receive[7].ToString("x2") + BYTE_Receive[8].ToString("x2") + BYTE_Receive[9].ToString("x2") + BYTE_Receive[10].ToString("x2") + BYTE_Receive[11].ToString("x2");
                                 // Skip our own broadcast echoed back to the receive socket.
-                                if (_local_mac == _Revice_mac) continue;
+                                if (_local_mac == _Receive_mac) continue;
 
                                 byte[] id = new byte[10];
                                 // Reply layout: id at 30-39, address at 40-43, name at 44-107,
                                 // type at 108-109, serial at 110, model at 111; a shorter reply
                                 // throws and ends the scan with what was already collected.
-                                Array.Copy(BYTE_Revice, 30, id, 0, 10);
+                                Array.Copy(BYTE_Receive, 30, id, 0, 10);
                                 byte[] ip = new byte[4];
-                                Array.Copy(BYTE_Revice, 40, ip, 0, 4);
+                                Array.Copy(BYTE_Receive, 40, ip, 0, 4);
                                 byte[] name = new byte[64];
-                                Array.Copy(BYTE_Revice, 44, name, 0, 64);
+                                Array.Copy(BYTE_Receive, 44, name, 0, 64);
                                 byte[] type = new byte[2];
-                                Array.Copy(BYTE_Revice, 108, type, 0, 2);
+                                Array.Copy(BYTE_Receive, 108, type, 0, 2);
                                 byte[] Serial = new byte[1];
-                                Serial[0] = BYTE_Revice[110];
+                                Serial[0] = BYTE_Receive[110];
                                 byte[] Model = new byte[1];
-                                Model[0] = BYTE_Revice[111];
+                                Model[0] = BYTE_Receive[111];
                                 DeviceInfo RevInfo = new DeviceInfo(id, ip, name, type, Serial, Model);
 
                                 // Devices are keyed by the reply's source hardware address, so
                                 // repeated replies are kept only once.
-                                if (DICT_FindDevice.ContainsKey(_Revice_mac))
+                                if (DICT_FindDevice.ContainsKey(_Receive_mac))
                                     continue;
                                 n = 0;
-                                DICT_FindDevice.Add(_Revice_mac, RevInfo);
+                                DICT_FindDevice.Add(_Receive_mac, RevInfo);
                             }
                             catch (SocketException s)
                             { if (s.SocketErrorCode != SocketError.TimedOut) throw; break; }
@@ -108,7 +108,7 @@ namespace Bus_UdpScan
                     try
                     {
                         _udpC_Send.Close();
-                        _udpC_Recei.Close();
+                        _udpC_Receive.Close();
                     }
                     catch { }
                 }
