@@ -228,7 +228,7 @@ namespace _4GBox
             RegistryKey keyCOM1 = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
             if (keyCOM1 != null)
             {
-                string sBpdr5 = "\\Device\\USBSER";
+                string sUsbSer = "\\Device\\USBSER";
                 string sSilab = "\\Device\\Silabser0";
                 string sMsUsb = "\\Device\\Serial11";
 
@@ -239,20 +239,20 @@ namespace _4GBox
                     // that gets tested.
                     if ((string)keyCOM1.GetValue(sName) == Com)
                     {
-                        string str1 = sName + "          ";
+                        string sNamePadded = sName + "          ";
                         // Each device name is compared by prefix against the whole constant (14,
                         // 17 and 16 characters). For example, "\Device\USBSER000" matches the
                         // first one. The ten padding spaces let names shorter than a constant
                         // still be cut to that length.
-                        if (str1.Substring(0, 14) == sBpdr5.Substring(0, 14))
+                        if (sNamePadded.Substring(0, 14) == sUsbSer.Substring(0, 14))
                         {
                             return true;
                         }
-                        if (str1.Substring(0, 17) == sSilab.Substring(0, 17))
+                        if (sNamePadded.Substring(0, 17) == sSilab.Substring(0, 17))
                         {
                             return true;
                         }
-                        if (str1.Substring(0, 16) == sMsUsb.Substring(0, 16))
+                        if (sNamePadded.Substring(0, 16) == sMsUsb.Substring(0, 16))
                         {
                             return true;
                         }
