@@ -234,9 +234,9 @@ namespace WBox
             RegistryKey re = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
             if (re != null)
             {
-                string Usb11 = "\\Device\\USBSER";
-                string Usb20 = "\\Device\\Silabser0";
-                string Usb164 = "\\Device\\Serial11";
+                string UsbSer = "\\Device\\USBSER";
+                string Silabser = "\\Device\\Silabser0";
+                string Serial11 = "\\Device\\Serial11";
                 String[] sSubKeys = re.GetValueNames();
                 string sSubKeyCom;
  
@@ -251,11 +251,11 @@ namespace WBox
                         // These are prefix tests. "\Device\USBSER" is 14 characters, so
                         // "\Device\USBSER000" matches. Only the first 16 of the 17 characters in
                         // "\Device\Silabser0" are compared, so any Silabser index matches.
-                        if (sSubKeyCom.Substring(0, 14) == Usb11.Substring(0, 14))
+                        if (sSubKeyCom.Substring(0, 14) == UsbSer.Substring(0, 14))
                             return true;
-                        if (sSubKeyCom.Substring(0, 16) == Usb20.Substring(0, 16))
+                        if (sSubKeyCom.Substring(0, 16) == Silabser.Substring(0, 16))
                             return true;
-                        if (sSubKeyCom.Substring(0, 16) == Usb164.Substring(0, 16))
+                        if (sSubKeyCom.Substring(0, 16) == Serial11.Substring(0, 16))
                             return true;
                     }
                 }
