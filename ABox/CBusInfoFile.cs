@@ -370,7 +370,7 @@ namespace ABox
                     return;//无映射表，说明是可以无限使用（4x）
                 }
 
-                int _offsetNum, _lastOffsetNum;
+                int _viewPower, _hardPower;
                 int _off = int.Parse(_offset); ;
                 // Example: offset 10 and num 5 give a last address of 14.
                 int _off_last = int.Parse(_offset) + int.Parse(_num) - 1;
@@ -378,19 +378,19 @@ namespace ABox
                 {
                     // ViewPower is the number base the Map bounds are written in, for example 8
                     // for octal addresses. It defaults to 10.
-                    _offsetNum = int.Parse((xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj)).Attributes["ViewPower"].Value);
+                    _viewPower = int.Parse((xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj)).Attributes["ViewPower"].Value);
                 }
                 catch//如果没有显示进制，则为10
                 {
-                    _offsetNum = 10;
+                    _viewPower = 10;
                 }
                 try//如果没有真实进制，则为10
                 {
-                    _lastOffsetNum = int.Parse((xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj)).Attributes["HardPower"].Value);
+                    _hardPower = int.Parse((xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj)).Attributes["HardPower"].Value);
                 }
                 catch
                 {
-                    _lastOffsetNum = 10;
+                    _hardPower = 10;
                 }
 
                 Regex reg = new Regex("[A-Za-z0-9]+");
@@ -398,7 +398,7 @@ namespace ABox
                 {
                     MatchCollection mc = reg.Matches(_objMaps[i]);
                     //将切出来的-是十x，其他的按x进制换算
-                    _objMaps[i] = "(" + Convert.ToInt32(mc[0].Value, _offsetNum) + "-" + Convert.ToInt32(mc[1].Value, _offsetNum) + ")";
+                    _objMaps[i] = "(" + Convert.ToInt32(mc[0].Value, _viewPower) + "-" + Convert.ToInt32(mc[1].Value, _viewPower) + ")";
                     mc = reg.Matches(_objMaps[i]);
                     int _offEx = Convert.ToInt32(mc[0].Value);
                     int _offEx_last = Convert.ToInt32(mc[1].Value);
@@ -555,23 +555,23 @@ namespace ABox
                 objFormat = "Words";
             }
             XmlElement _ele = (XmlElement)xmlBus.SelectSingleNode("Info/" + objFormat + "/" + obj);
-            int _offsetNum;
+            int _viewPower;
             try
             {
-                _offsetNum = int.Parse(_ele.Attributes["ViewPower"].Value);
+                _viewPower = int.Parse(_ele.Attributes["ViewPower"].Value);
             }
             catch//如果没有显示进制，则为10
             {
-                _offsetNum = 10;
+                _viewPower = 10;
             }
-            int _lastOffsetNum;
+            int _hardPower;
             try//如果没有真实进制，则为10
             {
-                _lastOffsetNum = int.Parse(_ele.Attributes["HardPower"].Value);
+                _hardPower = int.Parse(_ele.Attributes["HardPower"].Value);
             }
             catch
             {
-                _lastOffsetNum = 10;
+                _hardPower = 10;
             }
             XmlElement _eleMap = (XmlElement)xmlBus.SelectSingleNode("Info/" + objFormat + "/" + obj + "/Map");//拿到映射表元素
             string[] _objMaps = _eleMap.InnerText.Split(',');//拿到映射表
@@ -580,8 +580,8 @@ namespace ABox
             {
                 MatchCollection mc = reg.Matches(_objMaps[i]);
                 //将切出来的-是十x，其他的按x进制换算
-                _objMaps[i] = "(" + Convert.ToInt32(mc[0].Value, _offsetNum) + "-" + Convert.ToInt32(mc[1].Value, _offsetNum) + ")->("
-                    + Convert.ToInt32(mc[2].Value, _lastOffsetNum) + "-" + Convert.ToInt32(mc[3].Value, _lastOffsetNum) + ")";
+                _objMaps[i] = "(" + Convert.ToInt32(mc[0].Value, _viewPower) + "-" + Convert.ToInt32(mc[1].Value, _viewPower) + ")->("
+                    + Convert.ToInt32(mc[2].Value, _hardPower) + "-" + Convert.ToInt32(mc[3].Value, _hardPower) + ")";
             }
             return _objMaps;
         }
