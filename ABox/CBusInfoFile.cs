@@ -121,8 +121,7 @@ namespace ABox
             // SelectSingleNode returns null when the path is missing, so this then throws instead
             // of returning a default.
             XmlElement _ele = (XmlElement)xmlBus.SelectSingleNode(_selectPath);
-            string _value = _ele.InnerText;
-            return _value;
+            return _ele.InnerText;
         }
 
         /// <summary>
@@ -133,8 +132,7 @@ namespace ABox
         public string GetAttribute(string _selectPath, string _attributeName)
         {
             XmlElement _ele = (XmlElement)xmlBus.SelectSingleNode(_selectPath);
-            string _attribute = _ele.GetAttribute(_attributeName);
-            return _attribute;
+            return _ele.GetAttribute(_attributeName);
         }
 
         /// <summary>
@@ -211,8 +209,7 @@ namespace ABox
             }
             catch
             {
-                List<string> _NULL = new List<string>();
-                return _NULL;
+                return new List<string>();
             }
         }
 
@@ -477,10 +474,9 @@ namespace ABox
                     //如若在这个区间内，是合法的
                     if (_offset >= _offEx && _offset <= _offEx_last)
                     {
-                        string _CmdAdr = GetModbusObj(_obj) + ","
+                        return GetModbusObj(_obj) + ","
                             + (_offCm + _offset - _offEx).ToString()
                             + "," + _num.ToString();
-                        return _CmdAdr;
                     }
                 }
                 throw new Exception("Illegal cmd:Don't have " + _obj + _offset.ToString());
