@@ -160,27 +160,27 @@ namespace ABox
             {
                 return;
             }
-            int iMaxAddr, iMinShowPower;
-            int iNum = int.Parse(_offset);
+            int iViewPower, iHardPower;
+            int iOffset = int.Parse(_offset);
             // The last address used is offset+num-1, so offset 0 and num 10 must fit a range
             // covering 0 to 9.
-            int iNum2 = int.Parse(_offset) + int.Parse(_num) - 1;
+            int iLastOffset = int.Parse(_offset) + int.Parse(_num) - 1;
             try
             {
-                iMaxAddr = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal).Attributes["ViewPower"].Value);
+                iViewPower = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal).Attributes["ViewPower"].Value);
             }
             catch
             {
                 // Without a ViewPower attribute, map bounds are read as base 10.
-                iMaxAddr = 10;
+                iViewPower = 10;
             }
             try
             {
-                iMinShowPower = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal).Attributes["HardPower"].Value);
+                iHardPower = int.Parse(xmlBus.SelectSingleNode("Info/" + GetObjType(_obj) + "s/" + _objReal).Attributes["HardPower"].Value);
             }
             catch
             {
-                iMinShowPower = 10;
+                iHardPower = 10;
             }
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[A-Za-z0-9]+");
             for (int i = 0; i < sMaps.Length; i++)
@@ -189,11 +189,11 @@ namespace ABox
                 // Each map entry's first two alphanumeric tokens are parsed in base ViewPower and
                 // rewritten as decimal, so with base 8 "(10-17)" becomes "(8-15)" before being
                 // matched again.
-                sMaps[i] = "(" + Convert.ToInt32(mc[0].Value, iMaxAddr).ToString() + "-" + Convert.ToInt32(mc[1].Value, iMaxAddr) + ")";
+                sMaps[i] = "(" + Convert.ToInt32(mc[0].Value, iViewPower).ToString() + "-" + Convert.ToInt32(mc[1].Value, iViewPower) + ")";
                 mc = reg.Matches(sMaps[i]);
-                int iViewPowerMin = Convert.ToInt32(mc[0].Value);
-                int iViewPowerMax = Convert.ToInt32(mc[1].Value);
-                if (iNum >= iViewPowerMin && iNum <= iViewPowerMax && iNum2 >= iViewPowerMin && iNum2 <= iViewPowerMax)
+                int iMapMin = Convert.ToInt32(mc[0].Value);
+                int iMapMax = Convert.ToInt32(mc[1].Value);
+                if (iOffset >= iMapMin && iOffset <= iMapMax && iLastOffset >= iMapMin && iLastOffset <= iMapMax)
                 {
                     return;
                 }

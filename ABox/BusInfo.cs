@@ -385,36 +385,36 @@ namespace ABox
                 {
                     return;
                 }
-                int iMaxAddr, iMinShowPower;
-                int iNum = int.Parse(_offset);
+                int iViewPower, iHardPower;
+                int iOffset = int.Parse(_offset);
                 // The last address used is offset+num-1, so offset 10 and num 5 must fit a range
                 // covering 10 to 14.
-                int iNum2 = int.Parse(_offset) + int.Parse(_num)-1;
+                int iLastOffset = int.Parse(_offset) + int.Parse(_num)-1;
                 try
                 {
-                    iMaxAddr = int.Parse(xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj).Attributes["ViewPower"].Value);
+                    iViewPower = int.Parse(xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj).Attributes["ViewPower"].Value);
                 }
                 catch
                 {
-                    iMaxAddr = 10;
+                    iViewPower = 10;
                 }
                 try
                 {
-                    iMinShowPower = int.Parse(xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj).Attributes["HardPower"].Value);
+                    iHardPower = int.Parse(xmlBus.SelectSingleNode("Info/" + _objType + "s/" + _obj).Attributes["HardPower"].Value);
                 }
                 catch
                 {
-                    iMinShowPower = 10;
+                    iHardPower = 10;
                 }
                 System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[A-Za-z0-9]+");
                 for (int i = 0; i < sMaps.Length; i++)
                 {
                     System.Text.RegularExpressions.MatchCollection mc = reg.Matches(sMaps[i]);
-                    sMaps[i] = "(" + Convert.ToInt32(mc[0].Value, iMaxAddr).ToString() + "-" + Convert.ToInt32(mc[1].Value, iMaxAddr) + ")";
+                    sMaps[i] = "(" + Convert.ToInt32(mc[0].Value, iViewPower).ToString() + "-" + Convert.ToInt32(mc[1].Value, iViewPower) + ")";
                     mc = reg.Matches(sMaps[i]);
-                    int iViewPowerMin = Convert.ToInt32(mc[0].Value);
-                    int iViewPowerMax = Convert.ToInt32(mc[1].Value);
-                    if (iNum >= iViewPowerMin && iNum <= iViewPowerMax && iNum2 >= iViewPowerMin && iNum2 <= iViewPowerMax)
+                    int iMapMin = Convert.ToInt32(mc[0].Value);
+                    int iMapMax = Convert.ToInt32(mc[1].Value);
+                    if (iOffset >= iMapMin && iOffset <= iMapMax && iLastOffset >= iMapMin && iLastOffset <= iMapMax)
                     {
                         return;
                     }
@@ -437,8 +437,8 @@ namespace ABox
             {
                 throw new Exception(Language.GetString("指令异常：单条Modbus指令，最对读写寄存器的数量此处限制为120个。", "Num error: Modbus reg obj num should be no more then 120."));
             }
-            int iNum = int.Parse(_offset);
-            int iNum2 = int.Parse(_offset) + int.Parse(_num)-1;
+            int iOffset = int.Parse(_offset);
+            int iLastOffset = int.Parse(_offset) + int.Parse(_num)-1;
             // Only the first two numbers of each converted map, the view range, are checked here.
             string[] maps = GetObjMaps(_obj);
             foreach (string map in maps)
@@ -449,7 +449,7 @@ namespace ABox
                 int iMapMax = Convert.ToInt32(mc[1].Value);
                 int iMapStart = Convert.ToInt32(mc[2].Value);
                 int iMapEnd = Convert.ToInt32(mc[3].Value);
-                if (iNum >= iMapMin && iNum <= iMapMax && iNum2 >= iMapMin && iNum2 <= iMapMax)
+                if (iOffset >= iMapMin && iOffset <= iMapMax && iLastOffset >= iMapMin && iLastOffset <= iMapMax)
                 {
                     return;
                 }
@@ -572,22 +572,22 @@ namespace ABox
             }
             XmlElement xnObj = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objType + "/" + obj);
 
-            int iMaxAddr, iMinShowPower;
+            int iViewPower, iHardPower;
             try
             {
-                iMaxAddr = int.Parse(xnObj.Attributes["ViewPower"].Value);
+                iViewPower = int.Parse(xnObj.Attributes["ViewPower"].Value);
             }
             catch
             {
-                iMaxAddr =  10;
+                iViewPower =  10;
             }
             try
             {
-                iMinShowPower = int.Parse(xnObj.Attributes["HardPower"].Value);
+                iHardPower = int.Parse(xnObj.Attributes["HardPower"].Value);
             }
             catch
             {
-                iMinShowPower=10;
+                iHardPower=10;
             }
             XmlElement xnMap = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objType + "/" + obj + "/Map");
             string[] maps = xnMap.InnerText.Split(',');
@@ -597,7 +597,7 @@ namespace ABox
                 System.Text.RegularExpressions.MatchCollection mc = reg.Matches(maps[i]);
                 // View bounds are parsed in base ViewPower and device bounds in base HardPower,
                 // both rewritten as decimal "(min-max)->(start-end)".
-                maps[i] = "(" + Convert.ToInt32(mc[0].Value, iMaxAddr).ToString() + "-" + Convert.ToInt32(mc[1].Value, iMaxAddr) + ")->(" + Convert.ToInt32(mc[2].Value, iMinShowPower).ToString() + "-" + Convert.ToInt32(mc[3].Value, iMinShowPower) + ")";
+                maps[i] = "(" + Convert.ToInt32(mc[0].Value, iViewPower).ToString() + "-" + Convert.ToInt32(mc[1].Value, iViewPower) + ")->(" + Convert.ToInt32(mc[2].Value, iHardPower).ToString() + "-" + Convert.ToInt32(mc[3].Value, iHardPower) + ")";
             }
              return maps;
 
