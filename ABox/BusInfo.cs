@@ -127,11 +127,11 @@ namespace ABox
             get
             {
 
-                string cBusName = GetValue("Info/BusType" );
-                if (cBusName == "ModbusEx")//模拟modbus_ex
+                string cBusType = GetValue("Info/BusType" );
+                if (cBusType == "ModbusEx")//模拟modbus_ex
                 {
-                    string cBusType = GetValue("Info/Interface" );
-                    switch (cBusType)
+                    string cInterface = GetValue("Info/Interface" );
+                    switch (cInterface)
                     {
                         case "Serial":
                             return "ModbusRtu";
@@ -236,8 +236,8 @@ namespace ABox
             try
             {
                 List<string> lReturn = new List<string>();
-                XmlElement xnBits = (XmlElement)xmlBus.SelectSingleNode("Info/"+_objType);
-                foreach (XmlNode xnTemp in xnBits.ChildNodes)
+                XmlElement xnObjs = (XmlElement)xmlBus.SelectSingleNode("Info/"+_objType);
+                foreach (XmlNode xnTemp in xnObjs.ChildNodes)
                 {
                     lReturn.Add(xnTemp.Name );
                 }
