@@ -67,8 +67,7 @@ namespace ABox
             }
             catch
             {
-                List<string> lError = new List<string>();
-                return lError;
+                return new List<string>();
             }
         }
         public virtual List<string> Bits => GetObjs("Bits");
@@ -307,8 +306,7 @@ namespace ABox
         string[] GetObjMaps(string _obj,string _objType)
         {
             XmlElement xnObj = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objType + "/" + _obj+"/Map");
-            string[] maps = xnObj.InnerText.Split(',');
-            return maps;
+            return xnObj.InnerText.Split(',');
         }
 
     }

@@ -181,15 +181,13 @@ namespace ABox
         public string GetValue(string _selectPath)
         {
             XmlElement xnInfoElemnet = (XmlElement)xmlBus.SelectSingleNode(_selectPath);
-            string sValue = xnInfoElemnet.InnerText;
-            return sValue;
+            return xnInfoElemnet.InnerText;
 
         }
         public string GetAttribute(string _selectPath, string _attributeName)
         {
             XmlElement TempElement = (XmlElement)xmlBus.SelectSingleNode(_selectPath);
-            string sValue = TempElement.GetAttribute( _attributeName);
-            return sValue;
+            return TempElement.GetAttribute( _attributeName);
 
         }
         /// <summary>
@@ -245,8 +243,7 @@ namespace ABox
             }
             catch
             {
-                List<string> lError = new List<string>();
-                return lError;
+                return new List<string>();
             }
         }
         /// <summary>
@@ -488,8 +485,7 @@ namespace ABox
                     // resolve in file order.
                     if (iOffset >= iMapMin && iOffset <= iMapMax)
                     {
-                        string sCmdUnit = GetModbusObj(_obj) + "," + (iMapStart + iOffset - iMapMin).ToString() + "," + iNum.ToString();
-                        return sCmdUnit;
+                        return GetModbusObj(_obj) + "," + (iMapStart + iOffset - iMapMin).ToString() + "," + iNum.ToString();
                     }
                 }
                 throw new Exception("Illegal cmd:Don't have " + _obj + iOffset.ToString());
