@@ -180,8 +180,8 @@ namespace ABox
         /// <returns></returns>
         public string GetValue(string _selectPath)
         {
-            XmlElement xnInfoElemnet = (XmlElement)xmlBus.SelectSingleNode(_selectPath);
-            return xnInfoElemnet.InnerText;
+            XmlElement xnInfoElement = (XmlElement)xmlBus.SelectSingleNode(_selectPath);
+            return xnInfoElement.InnerText;
 
         }
         public string GetAttribute(string _selectPath, string _attributeName)

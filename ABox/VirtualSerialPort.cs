@@ -104,7 +104,7 @@ namespace ABox
             //根据输入参数Coms依次安装
             if (_coms[0] != null && _coms[1] == null)
             {
-                if (!GetVittualCom0(_coms[0]))
+                if (!GetVirtualCom0(_coms[0]))
                 {
 
                     HardRelease();
@@ -123,7 +123,7 @@ namespace ABox
             }
             else if (_coms[0] == null && _coms[1] != null)
             {
-                if (!GetVittualCom1(_coms[1]))
+                if (!GetVirtualCom1(_coms[1]))
                 {
 
                     HardRelease();
@@ -138,7 +138,7 @@ namespace ABox
             }
             else if (_coms[0] != null && _coms[1] != null)
             {
-                if (!GetVittualCom0(_coms[0]))
+                if (!GetVirtualCom0(_coms[0]))
                 {
 
                     HardRelease();
@@ -146,7 +146,7 @@ namespace ABox
                     percent = 0;
                     return false;
                 }
-                if (!GetVittualCom1(_coms[1]))
+                if (!GetVirtualCom1(_coms[1]))
                 {
 
                     HardRelease();
@@ -268,13 +268,13 @@ namespace ABox
             // The ports are renamed back to their idle names rather than removed. The rename
             // results are ignored, so this always returns true.
             com2tcpClose();
-            GetVittualCom0("IDLE0");
-            GetVittualCom1("IDLE1");
+            GetVirtualCom0("IDLE0");
+            GetVirtualCom1("IDLE1");
             return true;
         }
 
         //重命名虚拟串口CNCB0
-        private bool GetVittualCom0(string _com)
+        private bool GetVirtualCom0(string _com)
         {
             // Gives the CNCB0 side the requested name. Success means the name shows up in the
             // registry within about 5 s, and any exception counts as failure.
@@ -304,9 +304,9 @@ namespace ABox
         }
 
         //重命名虚拟串口CNCB1
-        private bool GetVittualCom1(string _com)
+        private bool GetVirtualCom1(string _com)
         {
-            // Same as GetVittualCom0, but for the CNCB1 side.
+            // Same as GetVirtualCom0, but for the CNCB1 side.
             try
             {
                 string setupcFilePath = GetVComSetupcPath();
@@ -543,20 +543,20 @@ namespace ABox
 
             //声明结果装载对象
             byte[] bufferArg1 = new byte[65535];
-            int resultLenth;
+            int resultLength;
             string section = "common";
             string key = "serverPath";
-            string _spcialPath;
+            string _specialPath;
             string _xnetConfigPath;
             //获取ALLUSER目录
-            _spcialPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            _specialPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
             //拼接config.ini的全路径名
-            _xnetConfigPath = _spcialPath + @"\XINJE\XNET\config.ini";
+            _xnetConfigPath = _specialPath + @"\XINJE\XNET\config.ini";
             //将配置文件中服务器程序XNetMain路径装载进results中
-            resultLenth = GetPrivateProfileString(section, key, null, bufferArg1, bufferArg1.GetUpperBound(0), _xnetConfigPath);
-            // Code page 0 is the system default ANSI code page. Only the resultLenth characters
+            resultLength = GetPrivateProfileString(section, key, null, bufferArg1, bufferArg1.GetUpperBound(0), _xnetConfigPath);
+            // Code page 0 is the system default ANSI code page. Only the resultLength characters
             // copied by the API are decoded, so an absent key yields an empty path.
-            _xnetMainPath = Encoding.GetEncoding(0).GetString(bufferArg1, 0, resultLenth);
+            _xnetMainPath = Encoding.GetEncoding(0).GetString(bufferArg1, 0, resultLength);
 
             return _xnetMainPath;
         }
