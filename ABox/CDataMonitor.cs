@@ -517,7 +517,7 @@ namespace ABox
         {
             IdCmdPairMap.Remove(_cmdID);
             IdKeyList.Remove(_cmdID);
-            DelectVisibledDgvRowAt(_showRowIndex);
+            DeleteVisibleDgvRowAt(_showRowIndex);
         }
         #endregion
 
@@ -694,12 +694,12 @@ namespace ABox
             }
         #endregion
 
-        #region DelectVisibledDgvRowAt
+        #region DeleteVisibleDgvRowAt
         /// <summary>
         /// Removes a row from whichever grid is visible at the moment. The index must be a valid
         /// row of that grid.
         /// </summary>
-        public void DelectVisibledDgvRowAt(int _rowIndex)
+        public void DeleteVisibleDgvRowAt(int _rowIndex)
         {
             if (showDgv_Device.Visible)
             {
