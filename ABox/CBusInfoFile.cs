@@ -199,13 +199,13 @@ namespace ABox
             // empty list instead of an error.
             try
             {
-                List<string> _objName = new List<string>();
-                XmlElement _ele = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objType);
-                foreach (XmlNode _eles in _ele.ChildNodes)
+                List<string> _objNames = new List<string>();
+                XmlElement _eles = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objType);
+                foreach (XmlNode _ele in _eles.ChildNodes)
                 {
-                    _objName.Add(_eles.Name);
+                    _objNames.Add(_ele.Name);
                 }
-                return _objName;
+                return _objNames;
             }
             catch
             {
