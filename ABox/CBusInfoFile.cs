@@ -224,12 +224,12 @@ namespace ABox
             // Callers pass the singular type, such as "Word", and the section name is that type
             // plus "s".
             string _objFormat = _objType + "s";
-            float _doubleDec = 1;
+            float _increment = 1;
             //优先释放对象的放大倍数
             XmlElement _ele = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objFormat + "/" + _objName);
             try
             {
-                _doubleDec = float.Parse(_ele.Attributes["increment"].Value);
+                _increment = float.Parse(_ele.Attributes["increment"].Value);
             }
             catch
             {
@@ -237,7 +237,7 @@ namespace ABox
                 _ele = (XmlElement)xmlBus.SelectSingleNode("Info/" + _objFormat);
                 try
                 {
-                    _doubleDec = float.Parse(_ele.Attributes["increment"].Value);
+                    _increment = float.Parse(_ele.Attributes["increment"].Value);
                 }
                 catch
                 {
@@ -245,7 +245,7 @@ namespace ABox
                     //返回默认
                 }
             }
-            return _doubleDec;
+            return _increment;
         }
 
         /// <summary>
