@@ -269,9 +269,9 @@ namespace PLC
 			key = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
 			if (key != null)
 			{
-				string u_usb8 = "\\Device\\USBSER";
-				string u_usb8_3_3 = "\\Device\\Silabser0";
-				string kverProfile = "\\Device\\Serial11";
+				string usbserName = "\\Device\\USBSER";
+				string silabserName = "\\Device\\Silabser0";
+				string serial11Name = "\\Device\\Serial11";
 				string[] sSubKeys = key.GetValueNames();
 				foreach (string sName in sSubKeys)
 				{
@@ -283,9 +283,9 @@ namespace PLC
 						string paddedName = sName + "          ";
 						// Each constant is compared in full as a prefix of the registry value
 						// name, which marks the port as an XNet USB channel.
-						if (paddedName.Substring(0,14) == u_usb8.Substring(0,14)) return true;
-						if (paddedName.Substring(0,17) == u_usb8_3_3.Substring(0,17)) return true;
-						if (paddedName.Substring(0,16) == kverProfile.Substring(0,16)) return true;
+						if (paddedName.Substring(0,14) == usbserName.Substring(0,14)) return true;
+						if (paddedName.Substring(0,17) == silabserName.Substring(0,17)) return true;
+						if (paddedName.Substring(0,16) == serial11Name.Substring(0,16)) return true;
 					}
 				}
 			}
