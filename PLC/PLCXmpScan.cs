@@ -69,13 +69,13 @@ namespace PLC
             });
         }
 
-        private void EthScan(Object obj)
+        private void EthScan(Object scanArgs)
         {
-            XNet _xnetComm = (XNet)((object[])obj)[0];
-            string _adapterIp = (string)((object[])obj)[1];
-            byte[] _mac = (byte[])((object[])obj)[2];
-            DataGridView _dgv = (System.Windows.Forms.DataGridView)((object[])obj)[3];
-            ToolStripStatusLabel _label = (System.Windows.Forms.ToolStripStatusLabel)((object[])obj)[4];
+            XNet _xnetComm = (XNet)((object[])scanArgs)[0];
+            string _adapterIp = (string)((object[])scanArgs)[1];
+            byte[] _mac = (byte[])((object[])scanArgs)[2];
+            DataGridView _dgv = (System.Windows.Forms.DataGridView)((object[])scanArgs)[3];
+            ToolStripStatusLabel _label = (System.Windows.Forms.ToolStripStatusLabel)((object[])scanArgs)[4];
 
             //清空设备列表
             _dgv.Rows.Clear();
