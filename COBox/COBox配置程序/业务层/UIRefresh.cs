@@ -52,20 +52,20 @@ namespace COBox.COBox配置程序.业务层
 
             // With an empty grid there is no header to read from, so the tree starts expanded
             // (true).
-            bool collapseFlag = true;
+            bool expandFlag = true;
             if (dgvList.Rows.Count != 0)
             {
                 // The flag is read before Rows.Clear so that the expanded or collapsed state
                 // survives the rebuild. Any row 0 must carry a bool Tag, or this cast throws.
-                collapseFlag = (bool)dgvList.Rows[0].Tag;
+                expandFlag = (bool)dgvList.Rows[0].Tag;
             }
 
             dgvList.Rows.Clear();
 
             int headRowIndex = dgvList.Rows.Add();
             DataGridViewRow headRow = dgvList.Rows[headRowIndex];
-            headRow.Tag = collapseFlag;
-            if (collapseFlag)
+            headRow.Tag = expandFlag;
+            if (expandFlag)
             {
                 // Images 3 and 4 are the expand/collapse glyphs, and image 0 is the bus icon. The
                 // device rows use 1 for the master and 2 for slaves.
@@ -102,7 +102,7 @@ namespace COBox.COBox配置程序.业务层
 
                 // Device rows follow the header's flag: true shows them and false hides them under
                 // the collapsed header.
-                if (collapseFlag)
+                if (expandFlag)
                 {
                     currentRow.Visible = true;
                 }
@@ -138,18 +138,18 @@ namespace COBox.COBox配置程序.业务层
             DataGridView dgvList = COBoxMainInstance.DeviceListFormInstance.dataGridViewDeviceList;
             ImageList ilDeviceFlag = COBoxMainInstance.DeviceListFormInstance.imageListDeviceList;
 
-            bool collapseFlag = true;
+            bool expandFlag = true;
             // If the grid is empty, the row is added visible and the grid has no header row above
             // it.
             if (dgvList.Rows.Count != 0)
             {
-                collapseFlag = (bool)dgvList.Rows[0].Tag;
+                expandFlag = (bool)dgvList.Rows[0].Tag;
             }
 
             int currentRowIndex = dgvList.Rows.Add();
             DataGridViewRow currentRow = dgvList.Rows[currentRowIndex];
 
-            if (collapseFlag)
+            if (expandFlag)
             {
                 currentRow.Visible = true;
             }
