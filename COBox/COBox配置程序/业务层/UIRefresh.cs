@@ -259,8 +259,8 @@ namespace COBox.COBox配置程序.业务层
                     // With an offset of 100 and a ParameterName of "x_5_y", this gives "D105_y".
                     if (dev.Eds.IsPeltaroMaster())
                     {
-                        string[] name2 = dev.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
-                        synName = "D" + (dev.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        string[] nameParts = dev.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
+                        synName = "D" + (dev.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                     else
                     {
@@ -361,10 +361,10 @@ namespace COBox.COBox配置程序.业务层
 
                     if (dev.Eds.IsPeltaroMaster())
                     {
-                        string[] name2 = dev.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
+                        string[] nameParts = dev.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
                         // TPDO objects of a Peltaro master are renamed with the Tx PLC start
                         // offset, where RPDO objects use the Rx offset.
-                        synName = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        synName = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                     else
                     {
@@ -1075,14 +1075,14 @@ namespace COBox.COBox配置程序.业务层
                 // goes with the flag named isRPDO here.
                 if (curDevice.Eds.IsPeltaroMaster())
                 {
-                    string[] name2 = curDevice.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
+                    string[] nameParts = curDevice.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
                     if (isRPDO)
                     {
-                        synName = "D" + (curDevice.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        synName = "D" + (curDevice.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                     else
                     {
-                        synName = "D" + (curDevice.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        synName = "D" + (curDevice.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                 }
                 else
@@ -1229,14 +1229,14 @@ namespace COBox.COBox配置程序.业务层
                 string synName = "";
                 if (curDevice.Eds.IsPeltaroMaster())
                 {
-                    string[] name2 = curDevice.Eds.GetKeyValue(index, "ParameterName").Split('_');
+                    string[] nameParts = curDevice.Eds.GetKeyValue(index, "ParameterName").Split('_');
                     if (isTPDO)
                     {
-                        synName = "D" + (curDevice.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        synName = "D" + (curDevice.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                     else
                     {
-                        synName = "D" + (curDevice.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        synName = "D" + (curDevice.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                 }
                 else
@@ -1591,16 +1591,16 @@ namespace COBox.COBox配置程序.业务层
                 string objNameStr = "";
                 if (dev.Eds.IsPeltaroMaster())
                 {
-                    string[] name2 = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName").Split('_');
+                    string[] nameParts = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName").Split('_');
                     // The offset is chosen from the PDO's direction: the Tx offset for a TPDO
                     // section and the Rx offset otherwise.
                     if (EDS.IsTPDOSection(_pdoSectionName))
                     {
-                        objNameStr = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        objNameStr = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                     else
                     {
-                        objNameStr = "D" + (dev.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        objNameStr = "D" + (dev.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                 }
                 else
@@ -1667,14 +1667,14 @@ namespace COBox.COBox配置程序.业务层
                 string objNameStr = "";
                 if (dev.Eds.IsPeltaroMaster())
                 {
-                    string[] name2 = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName").Split('_');
+                    string[] nameParts = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName").Split('_');
                     if (EDS.IsTPDOSection(_pdoSectionName))
                     {
-                        objNameStr = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        objNameStr = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                     else
                     {
-                        objNameStr = "D" + (dev.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(name2[1])).ToString() + "_" + name2[2];
+                        objNameStr = "D" + (dev.Eds.GetRxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
                 }
                 else
