@@ -575,7 +575,7 @@ namespace COBox.COBox配置程序.业务层
         {
             // This starting value is longer than any 10-character prefix and is never equal to "".
             // The first even row therefore always starts band 1, which is grey.
-            string indexTable = "1_1_2_3_asd85134136";
+            string lastPrefix = "1_1_2_3_asd85134136";
             int iPdoNum = 0;
 
             DataGridView dgvAr = COBoxMainInstance.ObjLinkFormInstance.dataGridViewRpdoObjsA;
@@ -587,13 +587,13 @@ namespace COBox.COBox配置程序.业务层
                     // A 10-character prefix covers "[id] " plus the start of the partner PDO name.
                     // Two objects linked to the same node and a similar PDO name therefore fall in
                     // one band.
-                    string currentToot = row.Cells[4].Value.ToString().Length < 10 ? "" : row.Cells[4].Value.ToString().Substring(0, 10);
-                    if (currentToot != indexTable)
+                    string currentPrefix = row.Cells[4].Value.ToString().Length < 10 ? "" : row.Cells[4].Value.ToString().Substring(0, 10);
+                    if (currentPrefix != lastPrefix)
                     {
                         iPdoNum++;
-                        indexTable = currentToot;
+                        lastPrefix = currentPrefix;
                     }
-                    if (iPdoNum % 2 == 0 || currentToot == "")
+                    if (iPdoNum % 2 == 0 || currentPrefix == "")
                     {
                         row.DefaultCellStyle.BackColor = Color.White;
                         preDefaultColor = Color.White;
@@ -612,20 +612,20 @@ namespace COBox.COBox配置程序.业务层
 
             // The band counter and the comparison value are reset so that the TPDO grid's banding
             // starts fresh and does not depend on the RPDO grid.
-            indexTable = "1_1_2_3_asd85134136";
+            lastPrefix = "1_1_2_3_asd85134136";
             iPdoNum = 0;
             DataGridView dgvAt = COBoxMainInstance.ObjLinkFormInstance.dataGridViewTpdoObjsA;
             foreach (DataGridViewRow row in dgvAt.Rows)
             {
                 if (row.Index % 2 == 0)
                 {
-                    string currentToot = row.Cells[4].Value.ToString().Length < 10 ? "" : row.Cells[4].Value.ToString().Substring(0, 10);
-                    if (currentToot != indexTable)
+                    string currentPrefix = row.Cells[4].Value.ToString().Length < 10 ? "" : row.Cells[4].Value.ToString().Substring(0, 10);
+                    if (currentPrefix != lastPrefix)
                     {
                         iPdoNum++;
-                        indexTable = currentToot;
+                        lastPrefix = currentPrefix;
                     }
-                    if (iPdoNum % 2 == 0 || currentToot == "")
+                    if (iPdoNum % 2 == 0 || currentPrefix == "")
                     {
                         row.DefaultCellStyle.BackColor = Color.White;
                         preDefaultColor = Color.White;
