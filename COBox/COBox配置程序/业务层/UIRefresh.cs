@@ -228,9 +228,9 @@ namespace COBox.COBox配置程序.业务层
 
             foreach (Section ObjSection in objSections)
             {
-                string str = dev.Eds.GetKeyValue(ObjSection.Name, "PDOMapping");
+                string pdoMapping = dev.Eds.GetKeyValue(ObjSection.Name, "PDOMapping");
                 string accessType = dev.Eds.GetKeyValue(ObjSection.Name, "AccessType").ToLower();
-                if (str != "1")
+                if (pdoMapping != "1")
                 {
                     continue;
                 }
@@ -1022,21 +1022,21 @@ namespace COBox.COBox配置程序.业务层
             List<Section> allObjs = curDevice.Eds.GetCanMapObjSections();
             foreach (Section ObjSection in allObjs)
             {
-                string str = "";
+                string pdoMapping = "";
                 // A section without a PDOMapping key is treated as not mappable ("0") and is
                 // skipped, instead of stopping the whole list.
                 try
                 {
-                    str = curDevice.Eds.GetKeyValue(ObjSection.Name, "PDOMapping");
+                    pdoMapping = curDevice.Eds.GetKeyValue(ObjSection.Name, "PDOMapping");
                 }
                 catch
                 {
-                    str = "0";
+                    pdoMapping = "0";
                 }
                 string accessType = curDevice.Eds.GetKeyValue(ObjSection.Name, "AccessType").ToLower();
                 if (isRPDO)
                 {
-                    if (str != "1")
+                    if (pdoMapping != "1")
                     {
                         continue;
                     }
@@ -1047,7 +1047,7 @@ namespace COBox.COBox配置程序.业务层
                 }
                 else
                 {
-                    if (str != "1")
+                    if (pdoMapping != "1")
                     {
                         continue;
                     }
