@@ -995,8 +995,8 @@ namespace COBox.COBox配置程序.业务层
 
         /// <summary>
         /// Lists the current device's mappable objects that can be added to the PDO being edited.
-        /// For the property named IsTPDO, objects with access wo or rww are left out. Otherwise ro
-        /// and rwr are left out. The row Tag holds the section name, which
+        /// For a TPDO (IsTPDO), objects with access wo or rww are left out. Otherwise ro and rwr
+        /// are left out. The row Tag holds the section name, which
         /// ObjMap_Objs_SetUsingColor looks up.
         /// </summary>
         public void ObjMap_ObjsShow()
@@ -1017,7 +1017,7 @@ namespace COBox.COBox配置程序.业务层
             dgvObjs.Rows.Clear();
 
             Device curDevice = COBoxMainInstance.ObjMapFormInstance.CurrentDevice;
-            bool isRPDO = COBoxMainInstance.ObjMapFormInstance.IsTPDO;
+            bool isTPDO = COBoxMainInstance.ObjMapFormInstance.IsTPDO;
 
             List<Section> allObjs = curDevice.Eds.GetCanMapObjSections();
             foreach (Section ObjSection in allObjs)
@@ -1034,7 +1034,7 @@ namespace COBox.COBox配置程序.业务层
                     pdoMapping = "0";
                 }
                 string accessType = curDevice.Eds.GetKeyValue(ObjSection.Name, "AccessType").ToLower();
-                if (isRPDO)
+                if (isTPDO)
                 {
                     if (pdoMapping != "1")
                     {
@@ -1071,12 +1071,12 @@ namespace COBox.COBox配置程序.业务层
                     dgvObjs.Rows[rowIndex].Cells[1].Value = ObjSection.Name.Substring(8, ObjSection.Name.Length - 9);
                 }
                 string synName = "";
-                // The Rx and Tx offsets are used the other way round from ObjLink. The Tx offset
-                // goes with the flag named isRPDO here.
+                // As in ObjLink, objects for a TPDO take the Tx offset and objects for an RPDO the
+                // Rx offset.
                 if (curDevice.Eds.IsPeltaroMaster())
                 {
                     string[] nameParts = curDevice.Eds.GetKeyValue(ObjSection.Name, "ParameterName").Split('_');
-                    if (isRPDO)
+                    if (isTPDO)
                     {
                         synName = "D" + (curDevice.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
                     }
