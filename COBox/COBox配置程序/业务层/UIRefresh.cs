@@ -1192,44 +1192,44 @@ namespace COBox.COBox配置程序.业务层
             List<Section> subObjs = curDevice.Eds.GetSubMaps(pdoMapSectionName);
 
             bool isTPDO = COBoxMainInstance.ObjMapFormInstance.IsTPDO;
-            int objSize2 = 0;
+            int totalSize = 0;
             foreach (Section subObj in subObjs)
             {
                 // A map value is 32 bits written as eight hex digits: the index, the sub-index and
                 // the bit length. For 0x20050108, this gives index "2005", sub-index 0x01 shown as
                 // "1", and the length byte 08, which is not used here.
-                string value2 = "0x" + Convert.ToUInt32(EDS.AnyToDecimal(curDevice.Eds.GetKeyValue(subObj.Name, "DefaultValue"))).ToString("x8");
-                string cobId = value2.Substring(2, 4);
+                string mapValue = "0x" + Convert.ToUInt32(EDS.AnyToDecimal(curDevice.Eds.GetKeyValue(subObj.Name, "DefaultValue"))).ToString("x8");
+                string objIndex = mapValue.Substring(2, 4);
 
-                string index2 = Convert.ToByte(value2.Substring(6, 2), 16).ToString("x");
-                string index;
-                int objectType = int.Parse(EDS.AnyToDecimal(curDevice.Eds.GetKeyValue("[" + cobId + "]", "ObjectType")));
+                string subIndex = Convert.ToByte(mapValue.Substring(6, 2), 16).ToString("x");
+                string objName;
+                int objectType = int.Parse(EDS.AnyToDecimal(curDevice.Eds.GetKeyValue("[" + objIndex + "]", "ObjectType")));
                 // Object types 8 and 9 are addressed as "[iiiisubN]". Any other type is addressed
                 // by its index alone, and the sub-index byte is ignored.
                 if (objectType == 8 || objectType == 9)
                 {
-                    index = "[" + cobId + "sub" + index2 + "]";
+                    objName = "[" + objIndex + "sub" + subIndex + "]";
                 }
                 else
                 {
-                    index = "[" + cobId + "]";
+                    objName = "[" + objIndex + "]";
                 }
 
                 int currentRowIndex = dgvEObjs.Rows.Add();
-                dgvEObjs.Rows[currentRowIndex].Cells[0].Value = index.Substring(1, 4);
-                if (index.Length == 6)
+                dgvEObjs.Rows[currentRowIndex].Cells[0].Value = objName.Substring(1, 4);
+                if (objName.Length == 6)
                 {
                     dgvEObjs.Rows[currentRowIndex].Cells[1].Value = "";
                 }
                 else
                 {
-                    dgvEObjs.Rows[currentRowIndex].Cells[1].Value = index.Substring(8, index.Length - 9);
+                    dgvEObjs.Rows[currentRowIndex].Cells[1].Value = objName.Substring(8, objName.Length - 9);
                 }
 
                 string synName = "";
                 if (curDevice.Eds.IsPeltaroMaster())
                 {
-                    string[] nameParts = curDevice.Eds.GetKeyValue(index, "ParameterName").Split('_');
+                    string[] nameParts = curDevice.Eds.GetKeyValue(objName, "ParameterName").Split('_');
                     if (isTPDO)
                     {
                         synName = "D" + (curDevice.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
@@ -1241,11 +1241,11 @@ namespace COBox.COBox配置程序.业务层
                 }
                 else
                 {
-                    synName = curDevice.Eds.GetKeyValue(index, "ParameterName");
+                    synName = curDevice.Eds.GetKeyValue(objName, "ParameterName");
                 }
                 dgvEObjs.Rows[currentRowIndex].Cells[2].Value = synName;
 
-                UInt16 dataType = Convert.ToUInt16(EDS.AnyToDecimal(curDevice.Eds.GetKeyValue(index, "DataType")));
+                UInt16 dataType = Convert.ToUInt16(EDS.AnyToDecimal(curDevice.Eds.GetKeyValue(objName, "DataType")));
                 switch (dataType)
                 {
                     case (UInt16)EDS_FileDataType.BOOLEAN:
@@ -1274,8 +1274,8 @@ namespace COBox.COBox配置程序.业务层
 
                 // Only the seven basic types contribute a known size. The total is summed from the
                 // type name shown in column 3.
-                objSize2 += EDS.GetSize(dgvEObjs.Rows[currentRowIndex].Cells[3].Value.ToString());
-                dgvEObjs.Rows[currentRowIndex].Tag = new string[] { subObj.Name, index };
+                totalSize += EDS.GetSize(dgvEObjs.Rows[currentRowIndex].Cells[3].Value.ToString());
+                dgvEObjs.Rows[currentRowIndex].Tag = new string[] { subObj.Name, objName };
             }
 
             try
@@ -1287,7 +1287,7 @@ namespace COBox.COBox配置程序.业务层
             {
             }
 
-            COBoxMainInstance.ObjMapFormInstance.labelTotalSize.Text = objSize2.ToString() + " byte";
+            COBoxMainInstance.ObjMapFormInstance.labelTotalSize.Text = totalSize.ToString() + " byte";
         }
 
         #endregion
