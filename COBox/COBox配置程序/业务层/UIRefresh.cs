@@ -1548,10 +1548,10 @@ namespace COBox.COBox配置程序.业务层
             DataGridView dgvA = COBoxMainInstance.PDOLinkFormInstance.dataGridViewPDOObjs_A;
             dgvA.Tag = new object[] { _deviceA, _pdoSectionName };
 
-            string synName = EDS.GetPdoMapSectionName(_pdoSectionName);
+            string mapSectionName = EDS.GetPdoMapSectionName(_pdoSectionName);
             Device dev = _deviceA;
             dgvA.Rows.Clear();
-            List<Section> objMaps = dev.Eds.GetSubMaps(synName);
+            List<Section> objMaps = dev.Eds.GetSubMaps(mapSectionName);
             int objTotalSize = 0;
             foreach (Section objMap in objMaps)
             {
@@ -1563,14 +1563,14 @@ namespace COBox.COBox配置程序.业务层
                     continue;
                 }
 
-                string cobIdStr = "[" + defValueStr.Substring(2, 4) + "]";
+                string indexSectionName = "[" + defValueStr.Substring(2, 4) + "]";
 
-                UInt32 type = Convert.ToUInt32(EDS.AnyToDecimal(dev.Eds.GetKeyValue(cobIdStr, "ObjectType")));
+                UInt32 type = Convert.ToUInt32(EDS.AnyToDecimal(dev.Eds.GetKeyValue(indexSectionName, "ObjectType")));
                 UInt32 subId = Convert.ToUInt32(defValueStr.Substring(6, 2), 16);
-                string currentObjSynName;
+                string currentObjSectionName;
                 if (type == 8 || type == 9)
                 {
-                    currentObjSynName = "[" + defValueStr.Substring(2, 4) + "sub" + subId.ToString("x") + "]";
+                    currentObjSectionName = "[" + defValueStr.Substring(2, 4) + "sub" + subId.ToString("x") + "]";
                 }
                 else
                 {
@@ -1578,7 +1578,7 @@ namespace COBox.COBox配置程序.业务层
                     // the grid is left holding the rows added so far.
                     if (subId == 0)
                     {
-                        currentObjSynName = cobIdStr;
+                        currentObjSectionName = indexSectionName;
                     }
                     else
                     {
@@ -1591,7 +1591,7 @@ namespace COBox.COBox配置程序.业务层
                 string objNameStr = "";
                 if (dev.Eds.IsPeltaroMaster())
                 {
-                    string[] nameParts = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName").Split('_');
+                    string[] nameParts = dev.Eds.GetKeyValue(currentObjSectionName, "ParameterName").Split('_');
                     // The offset is chosen from the PDO's direction: the Tx offset for a TPDO
                     // section and the Rx offset otherwise.
                     if (EDS.IsTPDOSection(_pdoSectionName))
@@ -1605,12 +1605,12 @@ namespace COBox.COBox配置程序.业务层
                 }
                 else
                 {
-                    objNameStr = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName");
+                    objNameStr = dev.Eds.GetKeyValue(currentObjSectionName, "ParameterName");
                 }
 
                 dgvA.Rows[rowIndex].Cells[0].Value = objNameStr;
 
-                int objSize = dev.Eds.GetObjSize(currentObjSynName);
+                int objSize = dev.Eds.GetObjSize(currentObjSectionName);
                 objTotalSize += objSize;
                 for (int i = 0; i < objSize - 1; i++)
                 {
@@ -1630,10 +1630,10 @@ namespace COBox.COBox配置程序.业务层
             DataGridView dgvB = COBoxMainInstance.PDOLinkFormInstance.dataGridViewPDOObjs_B;
             dgvB.Tag = new object[] { _deviceB, _pdoSectionName };
 
-            string synName = EDS.GetPdoMapSectionName(_pdoSectionName);
+            string mapSectionName = EDS.GetPdoMapSectionName(_pdoSectionName);
             Device dev = _deviceB;
             dgvB.Rows.Clear();
-            List<Section> objMaps = dev.Eds.GetSubMaps(synName);
+            List<Section> objMaps = dev.Eds.GetSubMaps(mapSectionName);
             int objTotalSize = 0;
             foreach (Section objMap in objMaps)
             {
@@ -1642,19 +1642,19 @@ namespace COBox.COBox配置程序.业务层
                 {
                     continue;
                 }
-                string cobIdStr = "[" + defValueStr.Substring(2, 4) + "]";
-                UInt32 type = Convert.ToUInt32(EDS.AnyToDecimal(dev.Eds.GetKeyValue(cobIdStr, "ObjectType")));
+                string indexSectionName = "[" + defValueStr.Substring(2, 4) + "]";
+                UInt32 type = Convert.ToUInt32(EDS.AnyToDecimal(dev.Eds.GetKeyValue(indexSectionName, "ObjectType")));
                 UInt32 subId = Convert.ToUInt32(defValueStr.Substring(6, 2), 16);
-                string currentObjSynName;
+                string currentObjSectionName;
                 if (type == 8 || type == 9)
                 {
-                    currentObjSynName = "[" + defValueStr.Substring(2, 4) + "sub" + subId.ToString("x") + "]";
+                    currentObjSectionName = "[" + defValueStr.Substring(2, 4) + "sub" + subId.ToString("x") + "]";
                 }
                 else
                 {
                     if (subId == 0)
                     {
-                        currentObjSynName = cobIdStr;
+                        currentObjSectionName = indexSectionName;
                     }
                     else
                     {
@@ -1667,7 +1667,7 @@ namespace COBox.COBox配置程序.业务层
                 string objNameStr = "";
                 if (dev.Eds.IsPeltaroMaster())
                 {
-                    string[] nameParts = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName").Split('_');
+                    string[] nameParts = dev.Eds.GetKeyValue(currentObjSectionName, "ParameterName").Split('_');
                     if (EDS.IsTPDOSection(_pdoSectionName))
                     {
                         objNameStr = "D" + (dev.Eds.GetTxPdoPLCMapStartOffset_PELTARO() + Convert.ToUInt32(nameParts[1])).ToString() + "_" + nameParts[2];
@@ -1679,14 +1679,14 @@ namespace COBox.COBox配置程序.业务层
                 }
                 else
                 {
-                    objNameStr = dev.Eds.GetKeyValue(currentObjSynName, "ParameterName");
+                    objNameStr = dev.Eds.GetKeyValue(currentObjSectionName, "ParameterName");
                 }
 
                 dgvB.Rows[rowIndex].Cells[0].Value = objNameStr;
 
-                int objSize2 = dev.Eds.GetObjSize(currentObjSynName);
-                objTotalSize += objSize2;
-                for (int i = 0; i < objSize2 - 1; i++)
+                int objSize = dev.Eds.GetObjSize(currentObjSectionName);
+                objTotalSize += objSize;
+                for (int i = 0; i < objSize - 1; i++)
                 {
                     dgvB.Rows.Add();
                 }
