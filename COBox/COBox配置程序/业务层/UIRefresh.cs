@@ -673,11 +673,11 @@ namespace COBox.COBox配置程序.业务层
             dgvBt.Rows.Clear();
 
 
-            foreach (Section ins1 in ins)
+            foreach (Section rpdo in ins)
             {
                 // The COB-ID is resolved with the slave's node ID, because entries can depend on
                 // the node. It becomes the key into CobIdPdoMaps.
-                uint cobID = devS.Eds.GetCobId(ins1.Name, devS.NodeID);
+                uint cobID = devS.Eds.GetCobId(rpdo.Name, devS.NodeID);
 
 
                 int currentRow = dgvBr.Rows.Add();
@@ -708,15 +708,15 @@ namespace COBox.COBox配置程序.业务层
                 // "+" marks a collapsed PDO header and "-" an expanded one. DeviceSConfigured
                 // reads this marker to restore the expanded state after a rebuild.
                 dgvBr.Rows[currentRow].Cells[1].Value = "+";
-                dgvBr.Rows[currentRow].Cells[2].Value = ins1.Name.Substring(1, 4);
+                dgvBr.Rows[currentRow].Cells[2].Value = rpdo.Name.Substring(1, 4);
                 dgvBr.Rows[currentRow].Cells[3].Value = "-";
-                dgvBr.Rows[currentRow].Cells[5].Value = devS.Eds.GetKeyValue(ins1.Name, "ParameterName");
+                dgvBr.Rows[currentRow].Cells[5].Value = devS.Eds.GetKeyValue(rpdo.Name, "ParameterName");
                 // The Tag is {DeviceSRowType, Section}. Code that walks these rows tells headers
                 // from object rows by element 0.
-                dgvBr.Rows[currentRow].Tag = new object[] { DeviceSRowType.PdoRow, ins1 };
+                dgvBr.Rows[currentRow].Tag = new object[] { DeviceSRowType.PdoRow, rpdo };
 
                 int objAllSize = 0;
-                List<Section> objMaps = devS.Eds.GetSubMaps(EDS.GetPdoMapSectionName(ins1.Name));
+                List<Section> objMaps = devS.Eds.GetSubMaps(EDS.GetPdoMapSectionName(rpdo.Name));
                 foreach (Section objMap in objMaps)
                 {
                     int objSize = 0;
@@ -749,9 +749,9 @@ namespace COBox.COBox配置程序.业务层
                 dgvBr.Rows[currentRow].Cells[4].Value = objAllSize;
             }
 
-            foreach (Section out2 in outs)
+            foreach (Section tpdo in outs)
             {
-                uint cobID = devS.Eds.GetCobId(out2.Name, devS.NodeID);
+                uint cobID = devS.Eds.GetCobId(tpdo.Name, devS.NodeID);
 
                 int currentRow = dgvBt.Rows.Add();
                 dgvBt.Rows[currentRow].ContextMenuStrip = COBoxMainInstance.ObjLinkFormInstance.contextMenuStripRightClickPdo;
@@ -778,13 +778,13 @@ namespace COBox.COBox配置程序.业务层
                     ((DataGridViewCheckBoxCell)dgvBt.Rows[currentRow].Cells[0]).Value = false;
                 }
                 dgvBt.Rows[currentRow].Cells[1].Value = "+";
-                dgvBt.Rows[currentRow].Cells[2].Value = out2.Name.Substring(1, 4);
+                dgvBt.Rows[currentRow].Cells[2].Value = tpdo.Name.Substring(1, 4);
                 dgvBt.Rows[currentRow].Cells[3].Value = "-";
-                dgvBt.Rows[currentRow].Cells[5].Value = devS.Eds.GetKeyValue(out2.Name, "ParameterName");
-                dgvBt.Rows[currentRow].Tag = new object[] { DeviceSRowType.PdoRow, out2 };
+                dgvBt.Rows[currentRow].Cells[5].Value = devS.Eds.GetKeyValue(tpdo.Name, "ParameterName");
+                dgvBt.Rows[currentRow].Tag = new object[] { DeviceSRowType.PdoRow, tpdo };
 
                 int objAllSize = 0;
-                List<Section> objMaps = devS.Eds.GetSubMaps(EDS.GetPdoMapSectionName(out2.Name));
+                List<Section> objMaps = devS.Eds.GetSubMaps(EDS.GetPdoMapSectionName(tpdo.Name));
                 foreach (Section objMap in objMaps)
                 {
                     int objSize = 0;
