@@ -703,7 +703,7 @@ namespace COBox.COBox配置程序.业务层
                 }
                 else
                 {
-                    ((DataGridViewCheckBoxCell)dgvBr.Rows[currentRow].Cells[0]).Value = false;
+                    dgvBr.Rows[currentRow].Cells[0].Value = false;
                 }
                 // "+" marks a collapsed PDO header and "-" an expanded one. DeviceSConfigured
                 // reads this marker to restore the expanded state after a rebuild.
@@ -775,7 +775,7 @@ namespace COBox.COBox配置程序.业务层
                 }
                 else
                 {
-                    ((DataGridViewCheckBoxCell)dgvBt.Rows[currentRow].Cells[0]).Value = false;
+                    dgvBt.Rows[currentRow].Cells[0].Value = false;
                 }
                 dgvBt.Rows[currentRow].Cells[1].Value = "+";
                 dgvBt.Rows[currentRow].Cells[2].Value = tpdo.Name.Substring(1, 4);
