@@ -1361,8 +1361,8 @@ namespace COBox.COBox配置程序.业务层
         /// </summary>
         private void EnabledPDOListShow(Device _device, PDOEnableForm _pdoEnableFormInstance)
         {
-            DataGridView dataGridView2 = _pdoEnableFormInstance.dataGridViewEnabledPDO;
-            dataGridView2.Rows.Clear();
+            DataGridView enabledDgv = _pdoEnableFormInstance.dataGridViewEnabledPDO;
+            enabledDgv.Rows.Clear();
 
             if (_device == null)
             {
@@ -1377,19 +1377,19 @@ namespace COBox.COBox配置程序.业务层
                 {
                     continue;
                 }
-                int enabledRowIndex = dataGridView2.Rows.Add();
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOIndex"].Value = rpdo.Name.Substring(1, 4);
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOName"].Value = _device.Eds.GetObjName(rpdo.Name);
-                DataGridViewComboBoxCell transmissionType2 = (DataGridViewComboBoxCell)dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOType"];
+                int enabledRowIndex = enabledDgv.Rows.Add();
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOIndex"].Value = rpdo.Name.Substring(1, 4);
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOName"].Value = _device.Eds.GetObjName(rpdo.Name);
+                DataGridViewComboBoxCell transmissionTypeCell = (DataGridViewComboBoxCell)enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOType"];
                 // The transmission-type number is used as a position in the combo column's Items.
                 // The list must therefore be ordered so that item n stands for type n. For
                 // example, type 255 needs at least 256 items.
-                transmissionType2.Value = transmissionType2.Items[int.Parse(EDS.AnyToDecimal(_device.Eds.GetPDOTransmissionType(rpdo.Name)))];
-                transmissionType2.ReadOnly = false;
+                transmissionTypeCell.Value = transmissionTypeCell.Items[int.Parse(EDS.AnyToDecimal(_device.Eds.GetPDOTransmissionType(rpdo.Name)))];
+                transmissionTypeCell.ReadOnly = false;
                 // RPDO rows show "-" for inhibit and event time and leave those cells as they are.
                 // Only TPDO rows make them editable.
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOInhibitTime"].Value = "-";
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOEventTime"].Value = "-";
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOInhibitTime"].Value = "-";
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOEventTime"].Value = "-";
             }
             foreach (Section tpdo in tpdos)
             {
@@ -1397,19 +1397,19 @@ namespace COBox.COBox配置程序.业务层
                 {
                     continue;
                 }
-                int enabledRowIndex = dataGridView2.Rows.Add();
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOIndex"].Value = tpdo.Name.Substring(1, 4);
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOName"].Value = _device.Eds.GetObjName(tpdo.Name);
-                DataGridViewComboBoxCell transmissionType3 = (DataGridViewComboBoxCell)dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOType"];
-                transmissionType3.Value = transmissionType3.Items[int.Parse(EDS.AnyToDecimal(_device.Eds.GetPDOTransmissionType(tpdo.Name)))];
-                transmissionType3.ReadOnly = false;
+                int enabledRowIndex = enabledDgv.Rows.Add();
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOIndex"].Value = tpdo.Name.Substring(1, 4);
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOName"].Value = _device.Eds.GetObjName(tpdo.Name);
+                DataGridViewComboBoxCell transmissionTypeCell = (DataGridViewComboBoxCell)enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOType"];
+                transmissionTypeCell.Value = transmissionTypeCell.Items[int.Parse(EDS.AnyToDecimal(_device.Eds.GetPDOTransmissionType(tpdo.Name)))];
+                transmissionTypeCell.ReadOnly = false;
 
                 // Inhibit time is stored in units of 100 µs and shown in ms. Integer division
                 // truncates, so 55 is shown as 5.
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOInhibitTime"].Value = (Convert.ToUInt64(EDS.AnyToDecimal(_device.Eds.GetPDOInhibitTime(tpdo.Name))) / 10).ToString();
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOInhibitTime"].ReadOnly = false;
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOEventTime"].Value = _device.Eds.GetPDOEventTime(tpdo.Name);
-                dataGridView2.Rows[enabledRowIndex].Cells["ColumnEnabledPDOEventTime"].ReadOnly = false;
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOInhibitTime"].Value = (Convert.ToUInt64(EDS.AnyToDecimal(_device.Eds.GetPDOInhibitTime(tpdo.Name))) / 10).ToString();
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOInhibitTime"].ReadOnly = false;
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOEventTime"].Value = _device.Eds.GetPDOEventTime(tpdo.Name);
+                enabledDgv.Rows[enabledRowIndex].Cells["ColumnEnabledPDOEventTime"].ReadOnly = false;
             }
         }
 
