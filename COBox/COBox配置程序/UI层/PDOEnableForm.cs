@@ -25,8 +25,7 @@ namespace COBox.COBox配置程序.UI层
                 {
                     // Any failure of the lookup, such as a node ID not in the device list, yields
                     // null instead of an exception.
-                    Device device = COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.Devices[deviceNodeId];
-                    return device;
+                    return COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.Devices[deviceNodeId];
                 }
                 catch
                 {
