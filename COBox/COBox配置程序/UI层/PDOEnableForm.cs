@@ -146,10 +146,10 @@ namespace COBox.COBox配置程序.UI层
                 object value = dataGridViewEnabledPDO.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                 // The combo items run in order from "0-..." to "255-...", so an item's index
                 // equals its transmission type number. For example, "5-LoopSyn" gives 5.
-                byte num = (byte)((DataGridViewComboBoxCell)(dataGridViewEnabledPDO.Rows[e.RowIndex].Cells[e.ColumnIndex])).Items.IndexOf(value);
+                byte transmissionType = (byte)((DataGridViewComboBoxCell)(dataGridViewEnabledPDO.Rows[e.RowIndex].Cells[e.ColumnIndex])).Items.IndexOf(value);
                 // Sub-index 2 of the PDO communication section holds the transmission type.
                 string sec = "[" + dataGridViewEnabledPDO.Rows[e.RowIndex].Cells[0].Value.ToString() + "sub2" + "]";
-                ConfigDevice.Eds.SetKeyValue(sec, "DefaultValue", num.ToString());
+                ConfigDevice.Eds.SetKeyValue(sec, "DefaultValue", transmissionType.ToString());
             }
             else if (e.ColumnIndex == 3)//修改禁止时间
             {
