@@ -409,7 +409,7 @@ namespace COBox.COBox配置程序.UI层
                 // A linked PDO of device A is looked for in the TPDO grid first, and only if it is
                 // not found there is the RPDO grid searched. At most one row of device A ends up
                 // selected.
-                bool linkACompeleted = false;
+                bool linkACompleted = false;
                 foreach (DataGridViewRow row in dataGridViewTPDO_A.Rows)                                                        //取A左侧TPDO对应选中项
                 {
                     if (row.Cells[0].Value.ToString().ToLower() == pdoNumber_A)
@@ -418,11 +418,11 @@ namespace COBox.COBox配置程序.UI层
                         // The link row takes the highlight colour of the grid whose row matched,
                         // so the link list and that PDO are shown in the same colour.
                         dataGridViewPDOLinkShow.RowsDefaultCellStyle.SelectionBackColor = dataGridViewTPDO_A.RowsDefaultCellStyle.SelectionBackColor;
-                        linkACompeleted = true;
+                        linkACompleted = true;
                         break;
                     }
                 }
-                if (!linkACompeleted)
+                if (!linkACompleted)
                 {
                     foreach (DataGridViewRow row in dataGridViewRPDO_A.Rows)                                                    //取A右侧RPDO对应选中项
                     {
@@ -442,17 +442,17 @@ namespace COBox.COBox配置程序.UI层
                 dataGridViewTPDO_B.ClearSelection();
                 // Same search for device B, but RPDO first and then TPDO, mirroring device A.
                 // Device B's search does not change the link list colour.
-                bool linkBCompeleted = false;
+                bool linkBCompleted = false;
                 foreach (DataGridViewRow row in dataGridViewRPDO_B.Rows)                                                   //取B左侧RPDO对应选中项
                 {
                     if (row.Cells[0].Value.ToString().ToLower() == PdoNumber_B)
                     {
                         row.Selected = true;
-                        linkBCompeleted = true;
+                        linkBCompleted = true;
                         break;
                     }
                 }
-                if (!linkBCompeleted)
+                if (!linkBCompleted)
                 {
                     foreach (DataGridViewRow row in dataGridViewTPDO_B.Rows)                                                   //取B右侧TPDO对应选中项
                     {
