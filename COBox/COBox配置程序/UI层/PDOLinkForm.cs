@@ -832,7 +832,7 @@ namespace COBox.COBox配置程序.UI层
                     // The COB-ID cell is read before the refresh calls below, because those calls
                     // rebuild the rows and RpdoB would no longer point at them. After the refresh,
                     // rows are found again by matching this COB-ID in column 2.
-                    string pdoNumber = RpdoB[0].Cells[2].Value.ToString();
+                    string cobIdText = RpdoB[0].Cells[2].Value.ToString();
                     COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.SetDeviceCobId(DeviceA.NodeID, DeviceA.Eds.GetSection(sectionA_Name), cobId);
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_PDOLink_DeviceAChanged();
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_PDOLink_DeviceBChanged();
@@ -840,7 +840,7 @@ namespace COBox.COBox配置程序.UI层
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_ObjLink_DeviceMRpdoRefresh();
                     foreach (DataGridViewRow row in dataGridViewPDOLinkShow.Rows)
                     {
-                        if (pdoNumber == row.Cells[2].Value.ToString())
+                        if (cobIdText == row.Cells[2].Value.ToString())
                         {
                             row.Selected = true;
                             // Calls the click handler directly with a null sender, so the object
@@ -851,14 +851,14 @@ namespace COBox.COBox配置程序.UI层
                     }
                     foreach (DataGridViewRow row in dataGridViewTPDO_A.Rows)
                     {
-                        if (pdoNumber == row.Cells[2].Value.ToString())
+                        if (cobIdText == row.Cells[2].Value.ToString())
                         {
                             row.Selected = true;
                         }
                     }
                     foreach (DataGridViewRow row in dataGridViewRPDO_B.Rows)
                     {
-                        if (pdoNumber == row.Cells[2].Value.ToString())
+                        if (cobIdText == row.Cells[2].Value.ToString())
                         {
                             row.Selected = true;
                         }
@@ -883,7 +883,7 @@ namespace COBox.COBox配置程序.UI层
                     UInt32 cobId = DeviceB.Eds.GetCobId(sectionB_Name,DeviceB.NodeID);
                     // Same as the TPDO_A/RPDO_B case above, with the sides swapped: A's RPDO takes
                     // device B's TPDO COB-ID.
-                    string pdoNumber = TpdoB[0].Cells[2].Value.ToString();
+                    string cobIdText = TpdoB[0].Cells[2].Value.ToString();
                     COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.SetDeviceCobId(DeviceA.NodeID, DeviceA.Eds.GetSection(sectionA_Name), cobId);
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_PDOLink_DeviceAChanged();
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_PDOLink_DeviceBChanged();
@@ -891,7 +891,7 @@ namespace COBox.COBox配置程序.UI层
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_ObjLink_DeviceMRpdoRefresh();
                     foreach (DataGridViewRow row in dataGridViewPDOLinkShow.Rows)
                     {
-                        if (pdoNumber == row.Cells[2].Value.ToString())
+                        if (cobIdText == row.Cells[2].Value.ToString())
                         {
                             row.Selected = true;
                             dataGridViewPDOLinkShow_CellClick(null, new DataGridViewCellEventArgs(1, row.Index));
@@ -899,14 +899,14 @@ namespace COBox.COBox配置程序.UI层
                     }
                     foreach (DataGridViewRow row in dataGridViewRPDO_A.Rows)
                     {
-                        if (pdoNumber == row.Cells[2].Value.ToString())
+                        if (cobIdText == row.Cells[2].Value.ToString())
                         {
                             row.Selected = true;
                         }
                     }
                     foreach (DataGridViewRow row in dataGridViewTPDO_B.Rows)
                     {
-                        if (pdoNumber == row.Cells[2].Value.ToString())
+                        if (cobIdText == row.Cells[2].Value.ToString())
                         {
                             row.Selected = true;
                         }
