@@ -636,20 +636,20 @@ namespace COBox.COBox配置程序.UI层
             {
                 foreach (DataGridViewRow dgvrow in dataGridViewPDOLinkShow.SelectedRows)
                 {
-                    // These locals hide the DeviceA and DeviceB properties. The calls below that
-                    // use this.DeviceA and this.DeviceB refer to the properties instead.
-                    Device DeviceA = (Device)((object[])dgvrow.Tag)[0];
+                    // These locals hold the devices stored with the link row. The calls below that
+                    // use this.DeviceA and this.DeviceB refer to the form's properties instead.
+                    Device deviceA = (Device)((object[])dgvrow.Tag)[0];
                     string sectionA_Name = ((Section)((object[])dgvrow.Tag)[1]).Name;
-                    Device DeviceB = (Device)((object[])dgvrow.Tag)[2];
+                    Device deviceB = (Device)((object[])dgvrow.Tag)[2];
                     string sectionB_Name = ((Section)((object[])dgvrow.Tag)[3]).Name;
 
                     // Restoring a link's original COB-ID reads from EdsBackup, not Eds, and clears
                     // bit 31 with the mask. For example 0x80000181 becomes 0x00000181, while
                     // 0x00000181 stays as it is.
-                    UInt32 cobId = DeviceA.EdsBackup.GetCobId(sectionA_Name, DeviceA.NodeID) & (0x7FFFFFFF); //原COB-ID的第31位清零
+                    UInt32 cobId = deviceA.EdsBackup.GetCobId(sectionA_Name, deviceA.NodeID) & (0x7FFFFFFF); //原COB-ID的第31位清零
                     COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.SetDeviceCobId(this.DeviceA.NodeID, (Section)((object[])dgvrow.Tag)[1], cobId);
 
-                    cobId = DeviceB.EdsBackup.GetCobId(sectionB_Name, DeviceB.NodeID) & (0x7FFFFFFF); //原COB-ID的第31位清零
+                    cobId = deviceB.EdsBackup.GetCobId(sectionB_Name, deviceB.NodeID) & (0x7FFFFFFF); //原COB-ID的第31位清零
                     COBoxCfg.COBoxMainInstance.DeviceListFormInstance.CanBus.SetDeviceCobId(this.DeviceB.NodeID, (Section)((object[])dgvrow.Tag)[3], cobId);
                     COBoxCfg.COBoxMainInstance.COProfessions.RefreshUIShow.RefreshShow_PDOLink();
                 }
